@@ -51,7 +51,7 @@ namespace FalconDemo.Falcon
         {
             if (cb_usb_list.Items.Count < 1)
             {
-                string lMsg = ResourceCulture.GetString("message_usb_not_find");
+                string lMsg = devlang.GetLangDesc("message_usb_not_find");
                 MessageBox.Show(lMsg);
                 return;
             }

@@ -84,7 +84,7 @@ namespace FalconDemo.subform
 			catch
 			{
 				string str;
-				str = ResourceCulture.GetString("message_Input_Error");
+				str = devRes.devlang.GetLangDesc("message_Input_Error");
 				MessageBox.Show(str);
 				return;
 			}

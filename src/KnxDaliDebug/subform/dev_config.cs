@@ -506,6 +506,7 @@ namespace FalconDemo.subform
         {
             string strName = piName.ToString();
             piName = -1;
+            pPos = -1;  //未找到且无子节点时为负
 
             for (int i = 0; i < pTreeNode.Nodes.Count; i++)
             {
@@ -1179,7 +1180,7 @@ namespace FalconDemo.subform
 
             }
 
-            string message = ResourceCulture.GetString("message_tip_input_devaddr");
+            string message = devRes.devlang.GetLangDesc("message_tip_input_devaddr");
             MessageBox.Show(message);
         }
 

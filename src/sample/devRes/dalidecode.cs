@@ -81,35 +81,35 @@ namespace FalconDemo.devRes
             mDaliCmd.nCmdType = DaliTelegramType.INDIRECT_CTRL;
             
             DALI_CList lCmd_Id = (DALI_CList)(pdata & 0xFF);
-            if (lCmd_Id >= DALI_CList.WRITE_SCENE_0 && lCmd_Id <= DALI_CList.WRITE_SCENE_15)
+            if (lCmd_Id >= DALI_CList.GO_TO_SCENE_B && lCmd_Id <= DALI_CList.GO_TO_SCENE_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "go to scene (" + mDaliCmd.nPara.ToString() + ")";
                 return mDaliCmd;
             }
 
-            if (lCmd_Id >= DALI_CList.WRITE_STORE_DTR_BY_SCENE_0 && lCmd_Id <= DALI_CList.WRITE_STORE_DTR_BY_SCENE_15)
+            if (lCmd_Id >= DALI_CList.STORE_DTR_TO_SCENE_B && lCmd_Id <= DALI_CList.STORE_DTR_TO_SCENE_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "store DTR as scene (" + mDaliCmd.nPara.ToString() + ")";
                 return mDaliCmd;
             }
 
-            if (lCmd_Id >= DALI_CList.WRITE_REMOVE_FROM_SCENE_0 && lCmd_Id <= DALI_CList.WRITE_REMOVE_FROM_SCENE_15)
+            if (lCmd_Id >= DALI_CList.REMOVE_FROM_SCENE_B && lCmd_Id <= DALI_CList.REMOVE_FROM_SCENE_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "remove from scene (" + mDaliCmd.nPara.ToString() + ")";
                 return mDaliCmd;
             }
 
-            if (lCmd_Id >= DALI_CList.WRITE_ADD_TO_GROUP_0 && lCmd_Id <= DALI_CList.WRITE_ADD_TO_GROUP_15)
+            if (lCmd_Id >= DALI_CList.ADD_TO_GROUP_B && lCmd_Id <= DALI_CList.ADD_TO_GROUP_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "add to group (" + mDaliCmd.nPara.ToString() + ")";
                 return mDaliCmd;
             }
 
-            if (lCmd_Id >= DALI_CList.WRITE_REMOVE_FROM_GROUP_0 && lCmd_Id <= DALI_CList.WRITE_REMOVE_FROM_GROUP_15)
+            if (lCmd_Id >= DALI_CList.REMOVE_FROM_GOURP_B && lCmd_Id <= DALI_CList.REMOVE_FROM_GOURP_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "remove from goup (" + mDaliCmd.nPara.ToString() + ")";
@@ -123,7 +123,7 @@ namespace FalconDemo.devRes
                 return mDaliCmd;
             }
 
-            if (lCmd_Id >= DALI_CList.QUERY_APPLICATION_EXT_COMMAND_FIRST && lCmd_Id <= DALI_CList.QUERY_APPLICATION_EXT_COMMAND_LAST)
+            if (lCmd_Id >= DALI_CList.QUERY_APP_EXT_CMD_B && lCmd_Id <= DALI_CList.QUERY_APP_EXT_CMD_E)
             {
                 mDaliCmd.nPara = (byte)((byte)lCmd_Id & 0xF);
                 mDaliCmd.nCmdDesc = "query application Ext. command." + mDaliCmd.nPara.ToString() + ")";

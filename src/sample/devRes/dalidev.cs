@@ -1,45 +1,5 @@
 namespace FalconDemo.devRes 
 {
-    struct DEVICE_CONFIG
-    {
-        public int[]  nSceneLevel ;    //scene
-        public int    nActualLevel;    //current lighting level
-        public int    nPowerOnLevel;   // lighting level when bus power on
-        public int    nSystemFailureLevel;  //lighting level when bus power fail
-        public int    nDevStatus;   // device status
-        public int    nBallastStatus;  // device status
-        public int    nMinLevel;       //min lighting level
-        public int    nMaxLevel;       //max lighting level  
-        public int    nFadeRate;       // fade rate
-        public int    nFadeTime;       // fade time 
-        public int    nGroupNo;
-        public int    nGroup0_7;
-        public int    nGroup8_15;
-        public int    nDeviceTye;
-        public int    nPhysMinLevel;        //real min lighting level
-        public int    nTC;       // tc
-        public int    nTestLevel;    // test level ,brightness for test
-        public bool   nUpdateFlag; // configuation was not read
-    }
-
-    struct GROUP_CONFIG
-    {
-        public int    nMaxLevel;       //max lighting level
-        public int    nMinLevel;       //min lighting level
-        public int    nPowerOnLevel;       //bus power on lighting level
-        public int    nSystemFailureLevel;  //bus power fail lighting level
-        public int    nFadeRate;       // fade rate
-        public int    nFadeTime;       // fade time 
-        public int    nTC;
-        public int    nTestLevel;
-    }
-
-    struct DaliConfigStruct
-    {
-        public DEVICE_CONFIG[] nDevice;
-        public GROUP_CONFIG[] nGroup;
-    }
-
     static class dalidev
     {
         static byte mChannel= 0;

@@ -1,0 +1,9 @@
+namespace FalconDemo
+{
+    /// <summary>
+    /// 公共定义（主窗口持有一个实例）
+    /// </summary>
+    public class PubDef
+    {
+    }
+}
