@@ -351,9 +351,9 @@ namespace FalconDemo.subform
             if (pCommand != "")
             {
                 //命令
-                bcc.FlatStyle = FlatStyle.Popup;
                 bcc.Value = pCommand;
-                tr.Cells[3] = bcc;
+                tr.Cells.RemoveAt(3);  //替换单元格(Mono的索引器为插入)
+                tr.Cells.Insert(3, bcc);
                 tr.Cells[3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;  //居中显示
             }
             else
@@ -396,7 +396,8 @@ namespace FalconDemo.subform
             tcc.FlatStyle = FlatStyle.Popup;
             tcc.Value = pDefault; //默认值
             tcc.DisplayStyle = System.Windows.Forms.DataGridViewComboBoxDisplayStyle.Nothing;
-            tr.Cells[2] = tcc;
+            tr.Cells.RemoveAt(2);  //替换单元格(Mono的索引器为插入)
+            tr.Cells.Insert(2, tcc);
 
             if (!pIsWrite)
             {
@@ -406,9 +407,9 @@ namespace FalconDemo.subform
             //命令
             if(pCommand != "")
             {
-                bcc.FlatStyle = FlatStyle.Popup;
                 bcc.Value = pCommand;
-                tr.Cells[3] = bcc;
+                tr.Cells.RemoveAt(3);  //替换单元格(Mono的索引器为插入)
+                tr.Cells.Insert(3, bcc);
                 tr.Cells[3].Style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;  //居中显示
             }
             else

@@ -233,7 +233,7 @@ namespace FalconDemo.ViewModel
         private delegate void invoke_monitor(byte[] pdata);
         public void monitor_list_append(byte[] pdata)
         {
-            if (mformDevMonitor.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 invoke_monitor d = new invoke_monitor(monitor_list_append); // invoke itself
                 this.Invoke(d, new object[] { pdata });
@@ -243,7 +243,7 @@ namespace FalconDemo.ViewModel
         private delegate void invoke_monitor_log(string pdata);
         public void lbDaliAppendStatus(string pdata)
         {
-            if (mformDevMonitor.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 invoke_monitor_log d = new invoke_monitor_log(lbDaliAppendStatus); // invoke itself
                 this.Invoke(d, new object[] { pdata });
@@ -254,7 +254,7 @@ namespace FalconDemo.ViewModel
         private delegate void invoke_debug_log(byte pAddr,byte[] pBytes,string pstring);
         private void lbDaliDebugOut(byte pAddr, byte[] pBytes,string pstring)
         {
-            if (mformDevMonitor.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 invoke_debug_log d = new invoke_debug_log(lbDaliDebugOut); // invoke itself
                 if (pBytes == null)

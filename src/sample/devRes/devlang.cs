@@ -126,7 +126,7 @@ namespace FalconDemo.devRes
             //监视
             {"msendcmd", new string[] {"发送", "Send", "Senden"}},
             {"space", new string[] {" ", " ", " "}},
-            {"monitor_message1", new string[] {"高位 低位 需要应答 重发次数", "high byte, low byte, answer, repeats", "High-Byte, Low-Byte, Antwort, Wiederholungen"}},
+            {"monitor_message1", new string[] {"高位 低位 需要应答 重发次数", "high low answer repeat", "High Low Antwort Wdh."}},
             {"monitor_message2", new string[] {"确定删除该设备地址？", "Delete this device address?", "Diese Geräteadresse löschen?"}},
             {"monitor_message3", new string[] {"删除设备地址", "Delete device address", "Geräteadresse löschen"}},
             {"mclear", new string[] {"清除", "Clear", "Leeren"}},
