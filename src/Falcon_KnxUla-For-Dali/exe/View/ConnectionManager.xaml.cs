@@ -14,8 +14,8 @@ namespace FalconDemo.View
         public ConnectionManager()
         {
             InitializeComponent();
-
-
+            typeBox.ItemsSource = System.Enum.GetValues(typeof(Knx.Bus.Common.Configuration.ConnectorTypes));
+            DataContext = new ConnectionManagerViewModel();
         }
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
