@@ -1,0 +1,240 @@
+using System.Linq;
+using System.Windows.Forms;
+using FalconDemo.knx;
+using FalconDemo.subform;
+using Xunit;
+
+namespace KnxDali.Tests
+{
+    public class DaliTests
+    {
+        static string[] Names(TreeNode pNode)
+        {
+            return pNode.Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
+        }
+
+        static TreeView Tree(Ui ui)
+        {
+            return Ui.Get<TreeView>(ui.Get<dev_config>("mformDevConfig"), "tv_ConfigList");
+        }
+
+        static DataGridView Grid(Ui ui)
+        {
+            return Ui.Get<DataGridView>(ui.Get<dev_config>("mformDevConfig"), "dgv_paraList");
+        }
+
+        static void ReadAll(Ui ui)
+        {
+            ui.Click("配置读取所有配置ToolStripMenuItem");
+            ui.WaitIdle();
+        }
+
+        [Fact]
+        public void DaliConnectReadsTheBusInfoAndDisconnects()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                Assert.Equal("16V / 45mA", ui.Get<ToolStripLabel>("tsl_BusInfo").Text);
+                ListView nMonitor = Ui.Get<ListView>(ui.Get<dev_monitor>("mformDevMonitor"), "lv_DebugOut");
+                string[] nLines = nMonitor.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
+                Assert.Contains("DALI总线信息", nLines);
+                Assert.Contains("电压：16V", nLines);
+                Assert.Contains("电流：45mA", nLines);
+                Ui.WaitFor(() => ui.Get<Button>("btn_DaliConnect").Text == "断开");
+
+                ui.Click("btn_DaliConnect");
+                Assert.False(dalibus.DaliBusState);
+                Ui.WaitFor(() => ui.Get<ToolStripLabel>("tsl_BusInfo").Text == "- / -");
+            }
+        }
+
+        [Fact]
+        public void DaliConnectWithoutKnxAsksToConnectKnx()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectKnx();
+                ui.Click("btn_KNXConnect");
+                ui.AnswerMessage();
+                ui.Click("btn_DaliConnect");
+                Assert.Equal(new[] { "请先连接KNX" }, ui.Messages);
+                Assert.False(dalibus.DaliBusState);
+            }
+        }
+
+        [Fact]
+        public void DaliMenuBeforeDaliConnectAsksToConnectDali()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectKnx();
+                ui.AnswerMessage();
+                ui.Click("配置读取所有配置ToolStripMenuItem");
+                Assert.Equal(new[] { "请先连接DALI网关" }, ui.Messages);
+                Assert.Equal(0, dalibus.WaitCmdNum);
+            }
+        }
+
+        [Fact]
+        public void ReadAllConfigurationsShowsDevicesGroupsAndValues()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ReadAll(ui);
+                TreeView nTree = Tree(ui);
+                Assert.Equal(new[] { "100", "102" }, Names(nTree.Nodes[1]));
+                Assert.Equal(new[] { "101" }, Names(nTree.Nodes[2].Nodes[2]));
+                Assert.Equal(new[] { 12, 13 }, nTree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.ImageIndex));
+
+                nTree.SelectedNode = nTree.Nodes[1].Nodes[0];
+                DataGridView nGrid = Grid(ui);
+                string[] nValues = nGrid.Rows.Cast<DataGridViewRow>().Select(r => System.Convert.ToString(r.Cells[2].Value)).ToArray();
+                Assert.Equal(new[] { "0", "", "6", "NotJoin", "2.0s", "45 Steps/s", "100%", "0.991%", "100%", "100%", "0.991%", "100%", "3.206%", "MASK" },
+                    nValues.Take(14));
+            }
+        }
+
+        [Fact]
+        public void SyncAllDevicesQueriesTheLineThenReadsIt()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ui.Click("同步所有设备ToolStripMenuItem");
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 02 FF FF", ui.Printed);
+                Assert.Equal(new[] { "100", "102" }, Names(Tree(ui).Nodes[1]));
+            }
+        }
+
+        [Fact]
+        public void InitialiseItemsAssignAddressesThenReadTheLine()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ui.Click("初始化总线ToolStripMenuItem");
+                ui.Click("初始化无地址ToolStripMenuItem");
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 01 00", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 01 01", ui.Printed);
+                Assert.Equal(new[] { "101" }, Names(Tree(ui).Nodes[2].Nodes[2]));
+            }
+        }
+
+        [Fact]
+        public void TerminateDropsTheWaitingRequests()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ui.Get<ToolStripMenuItem>("配置读取所有配置ToolStripMenuItem").PerformClick();
+                Assert.True(dalibus.WaitCmdNum > 64);
+                ui.Click("终止操作ToolStripMenuItem");
+                Assert.True(dalibus.WaitCmdNum <= 1);
+                Ui.WaitFor(() => ui.Printed.Contains("1.1.10 property 205: F3"));
+            }
+        }
+
+        [Fact]
+        public void ChannelTwoWorksOnTheGatewaysSecondChannel()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ui.Click("tsm_Channel2");
+                ReadAll(ui);
+                Assert.Equal(new[] { "105" }, Names(Tree(ui).Nodes[1]));
+                Assert.Equal("通道2", ui.Get<ToolStripMenuItem>("tsm_Channel").Text);
+                ui.Click("tsm_Channel1");
+                Assert.Empty(Names(Tree(ui).Nodes[1]));
+            }
+        }
+
+        [Fact]
+        public void DeviceGridEditsAreStoredAndTheDeviceReadBack()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ReadAll(ui);
+                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
+                TreeView nTree = Tree(ui);
+                nTree.SelectedNode = nTree.Nodes[1].Nodes[0];
+                DataGridView nGrid = Grid(ui);
+                nGrid.CurrentCell = nGrid.Rows[6].Cells[2];
+                nGrid.BeginEdit(true);
+                ((ComboBox)nGrid.EditingControl).SelectedIndex = 200;
+                nGrid.EndEdit();
+
+                Ui.Get<Button>(nConfig, "btn_StoreDevice").PerformClick();
+                Ui.Get<Button>(nConfig, "btn_ReadFromDevice").PerformClick();
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 04 00 40 FE 41 80 42 FF 43 FF", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 04 00 2B 55 2A C8 2F 07 2E 04", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 04 00 2D FE 2C FE", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 02 00 FF", ui.Printed);
+
+                Ui.Get<TextBox>(nConfig, "tb_ReadDev").Text = "2";
+                Ui.Get<Button>(nConfig, "btn_FromSpecDevice").PerformClick();
+                Ui.Get<TextBox>(nConfig, "tb_ReadDev").Text = "64";
+                ui.AnswerMessage();
+                Ui.Get<Button>(nConfig, "btn_FromSpecDevice").PerformClick();
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 02 02 FF", ui.Printed);
+                Assert.Equal(new[] { "请输入设备地址(0-63)" }, ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void GridButtonsSendLevelSceneAndColourTemperature()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ReadAll(ui);
+                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
+                TreeView nTree = Tree(ui);
+                nTree.SelectedNode = nTree.Nodes[1].Nodes[1];
+                DataGridView nGrid = Grid(ui);
+                nGrid.CurrentCell = nGrid.Rows[29].Cells[2];
+                nGrid.BeginEdit(true);
+                nGrid.EditingControl.Text = "4000";
+                nGrid.EndEdit();
+                foreach (int nRow in new[] { 27, 28, 29 })
+                {
+                    nGrid.CurrentCell = nGrid.Rows[nRow].Cells[3];
+                    Ui.Call(nConfig, "Dgv_paraList_CellClick", nGrid, null);
+                }
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 14 00 02 00", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 05 05 10 00 01", ui.Printed);
+                Assert.Contains("1.1.10 property 205: 07 00 02 00 FA", ui.Printed);
+            }
+        }
+
+        [Fact]
+        public void GroupConfigIsStoredToTheGroupAndTheTreeResorts()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                ReadAll(ui);
+                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
+                TreeView nTree = Tree(ui);
+                nTree.SelectedNode = nTree.Nodes[2].Nodes[2];
+                Assert.Equal("2", Grid(ui).Rows[0].Cells[2].Value);
+                Ui.Get<Button>(nConfig, "btn_StoreDevice").PerformClick();
+                ui.WaitIdle();
+                Assert.Contains("1.1.10 property 205: 04 82 2B 01 2A FE 2F 01 2E 00", ui.Printed);
+
+                Ui.Get<ToolStripMenuItem>(nConfig, "tsm_realign").PerformClick();
+                Ui.Pump(500);
+                Assert.Equal(new[] { "100", "102" }, Names(Tree(ui).Nodes[1]));
+                Assert.Equal(new[] { "101" }, Names(Tree(ui).Nodes[2].Nodes[2]));
+            }
+        }
+    }
+}
