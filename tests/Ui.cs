@@ -53,7 +53,11 @@ namespace KnxDali.Tests
 
         public static T Get<T>(object pObject, string pName)
         {
-            return (T)pObject.GetType().GetField(pName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pObject);
+            for (Type t = pObject.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo nField = t.GetField(pName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (nField != null) return (T)nField.GetValue(pObject);
+            }
         }
 
         public static object Call(object pObject, string pMethod, params object[] pArgs)
@@ -103,7 +107,7 @@ namespace KnxDali.Tests
         {
             // a dialog is answered once its modal loop runs: every other window is disabled then
             List<Form> nOpen = Application.OpenForms.Cast<Form>().Where(f => f.TopLevel && !f.IsDisposed).ToList();
-            Form nDialog = nOpen.FirstOrDefault(f => f.Modal && f.Visible && nOpen.All(o => o == f || !o.Enabled));
+            Form nDialog = nOpen.FirstOrDefault(f => f != Form && f.Visible && f.Enabled && nOpen.All(o => o == f || !o.Enabled));
             if (nDialog != null && mAnswers.Count > 0 && mAnswers[0].Key(nDialog))
             {
                 // answered after this tick returns: a nested dialog needs the timer again
