@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using FalconDemo.subform;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -10,11 +9,6 @@ namespace KnxDali.Tests
 {
     public class ConfigFileTests
     {
-        static TreeView Tree(Ui ui)
-        {
-            return Ui.Get<TreeView>(ui.Get<dev_config>("mformDevConfig"), "tv_ConfigList");
-        }
-
         [Fact]
         public void ExportedConfigurationIsAppliedAfterARestart()
         {
@@ -22,16 +16,10 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ui.Click("配置读取所有配置ToolStripMenuItem");
-                ui.WaitIdle();
-                TreeView nTree = Tree(ui);
-                nTree.SelectedNode = nTree.Nodes[1].Nodes[0];
-                DataGridView nGrid = Ui.Get<DataGridView>(ui.Get<dev_config>("mformDevConfig"), "dgv_paraList");
-                nGrid.CurrentCell = nGrid.Rows[1].Cells[2];
-                nGrid.BeginEdit(true);
-                nGrid.EditingControl.Text = "Kitchen";
-                nGrid.EndEdit();
-                Assert.Equal("[A0] Kitchen", nTree.Nodes[1].Nodes[0].Text);
+                ui.ReadAll();
+                ui.Tree.SelectedNode = ui.Tree.Nodes[1].Nodes[0];
+                ui.Edit(1, c => c.Text = "Kitchen");
+                Assert.Equal("[A0] Kitchen", ui.Tree.Nodes[1].Nodes[0].Text);
 
                 ui.AnswerFile(nFile);
                 ui.Click("导出设备配置ToolStripMenuItem");
@@ -47,13 +35,12 @@ namespace KnxDali.Tests
             {
                 ui.AnswerFile(nFile);
                 ui.Click("tsmi_applyDevCfg");
-                TreeView nTree = Tree(ui);
-                Assert.Equal(new[] { "[A0] Kitchen", "[A2] " }, nTree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal(new[] { "101" }, nTree.Nodes[2].Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Name));
+                Assert.Equal(new[] { "[A0] Kitchen", "[A2] " }, ui.Tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "101" }, ui.Tree.Nodes[2].Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Name));
 
                 ui.AnswerFile(nOther);
                 ui.Click("tsmi_applyDevCfg");
-                Assert.Equal(new[] { "[A0] Kitchen", "[A2] " }, Tree(ui).Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "[A0] Kitchen", "[A2] " }, ui.Tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
     }

@@ -13,22 +13,6 @@ namespace KnxDali.Tests
             return pNode.Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
         }
 
-        static TreeView Tree(Ui ui)
-        {
-            return Ui.Get<TreeView>(ui.Get<dev_config>("mformDevConfig"), "tv_ConfigList");
-        }
-
-        static DataGridView Grid(Ui ui)
-        {
-            return Ui.Get<DataGridView>(ui.Get<dev_config>("mformDevConfig"), "dgv_paraList");
-        }
-
-        static void ReadAll(Ui ui)
-        {
-            ui.Click("配置读取所有配置ToolStripMenuItem");
-            ui.WaitIdle();
-        }
-
         [Fact]
         public void DaliConnectReadsTheBusInfoAndDisconnects()
         {
@@ -82,14 +66,14 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ReadAll(ui);
-                TreeView nTree = Tree(ui);
+                ui.ReadAll();
+                TreeView nTree = ui.Tree;
                 Assert.Equal(new[] { "100", "102" }, Names(nTree.Nodes[1]));
                 Assert.Equal(new[] { "101" }, Names(nTree.Nodes[2].Nodes[2]));
                 Assert.Equal(new[] { 12, 13 }, nTree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.ImageIndex));
 
                 nTree.SelectedNode = nTree.Nodes[1].Nodes[0];
-                DataGridView nGrid = Grid(ui);
+                DataGridView nGrid = ui.Grid;
                 string[] nValues = nGrid.Rows.Cast<DataGridViewRow>().Select(r => System.Convert.ToString(r.Cells[2].Value)).ToArray();
                 Assert.Equal(new[] { "0", "", "6", "NotJoin", "2.0s", "45 Steps/s", "100%", "0.991%", "100%", "100%", "0.991%", "100%", "3.206%", "MASK" },
                     nValues.Take(14));
@@ -105,7 +89,7 @@ namespace KnxDali.Tests
                 ui.Click("同步所有设备ToolStripMenuItem");
                 ui.WaitIdle();
                 Assert.Contains("1.1.10 property 205: 02 FF FF", ui.Printed);
-                Assert.Equal(new[] { "100", "102" }, Names(Tree(ui).Nodes[1]));
+                Assert.Equal(new[] { "100", "102" }, Names(ui.Tree.Nodes[1]));
             }
         }
 
@@ -120,7 +104,7 @@ namespace KnxDali.Tests
                 ui.WaitIdle();
                 Assert.Contains("1.1.10 property 205: 01 00", ui.Printed);
                 Assert.Contains("1.1.10 property 205: 01 01", ui.Printed);
-                Assert.Equal(new[] { "101" }, Names(Tree(ui).Nodes[2].Nodes[2]));
+                Assert.Equal(new[] { "101" }, Names(ui.Tree.Nodes[2].Nodes[2]));
             }
         }
 
@@ -145,11 +129,11 @@ namespace KnxDali.Tests
             {
                 ui.ConnectDali();
                 ui.Click("tsm_Channel2");
-                ReadAll(ui);
-                Assert.Equal(new[] { "105" }, Names(Tree(ui).Nodes[1]));
+                ui.ReadAll();
+                Assert.Equal(new[] { "105" }, Names(ui.Tree.Nodes[1]));
                 Assert.Equal("通道2", ui.Get<ToolStripMenuItem>("tsm_Channel").Text);
                 ui.Click("tsm_Channel1");
-                Assert.Empty(Names(Tree(ui).Nodes[1]));
+                Assert.Empty(Names(ui.Tree.Nodes[1]));
             }
         }
 
@@ -159,15 +143,10 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ReadAll(ui);
-                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
-                TreeView nTree = Tree(ui);
-                nTree.SelectedNode = nTree.Nodes[1].Nodes[0];
-                DataGridView nGrid = Grid(ui);
-                nGrid.CurrentCell = nGrid.Rows[6].Cells[2];
-                nGrid.BeginEdit(true);
-                ((ComboBox)nGrid.EditingControl).SelectedIndex = 200;
-                nGrid.EndEdit();
+                ui.ReadAll();
+                dev_config nConfig = ui.Config;
+                ui.Tree.SelectedNode = ui.Tree.Nodes[1].Nodes[0];
+                ui.Edit(6, c => ((ComboBox)c).SelectedIndex = 200);
 
                 Ui.Get<Button>(nConfig, "btn_StoreDevice").PerformClick();
                 Ui.Get<Button>(nConfig, "btn_ReadFromDevice").PerformClick();
@@ -194,19 +173,14 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ReadAll(ui);
-                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
-                TreeView nTree = Tree(ui);
-                nTree.SelectedNode = nTree.Nodes[1].Nodes[1];
-                DataGridView nGrid = Grid(ui);
-                nGrid.CurrentCell = nGrid.Rows[29].Cells[2];
-                nGrid.BeginEdit(true);
-                nGrid.EditingControl.Text = "4000";
-                nGrid.EndEdit();
+                ui.ReadAll();
+                dev_config nConfig = ui.Config;
+                ui.Tree.SelectedNode = ui.Tree.Nodes[1].Nodes[1];
+                ui.Edit(29, c => c.Text = "4000");
                 foreach (int nRow in new[] { 27, 28, 29 })
                 {
-                    nGrid.CurrentCell = nGrid.Rows[nRow].Cells[3];
-                    Ui.Call(nConfig, "Dgv_paraList_CellClick", nGrid, null);
+                    ui.Grid.CurrentCell = ui.Grid.Rows[nRow].Cells[3];
+                    Ui.Call(nConfig, "Dgv_paraList_CellClick", ui.Grid, null);
                 }
                 ui.WaitIdle();
                 Assert.Contains("1.1.10 property 205: 14 00 02 00", ui.Printed);
@@ -221,19 +195,19 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ReadAll(ui);
-                dev_config nConfig = ui.Get<dev_config>("mformDevConfig");
-                TreeView nTree = Tree(ui);
+                ui.ReadAll();
+                dev_config nConfig = ui.Config;
+                TreeView nTree = ui.Tree;
                 nTree.SelectedNode = nTree.Nodes[2].Nodes[2];
-                Assert.Equal("2", Grid(ui).Rows[0].Cells[2].Value);
+                Assert.Equal("2", ui.Grid.Rows[0].Cells[2].Value);
                 Ui.Get<Button>(nConfig, "btn_StoreDevice").PerformClick();
                 ui.WaitIdle();
                 Assert.Contains("1.1.10 property 205: 04 82 2B 01 2A FE 2F 01 2E 00", ui.Printed);
 
                 Ui.Get<ToolStripMenuItem>(nConfig, "tsm_realign").PerformClick();
                 Ui.Pump(500);
-                Assert.Equal(new[] { "100", "102" }, Names(Tree(ui).Nodes[1]));
-                Assert.Equal(new[] { "101" }, Names(Tree(ui).Nodes[2].Nodes[2]));
+                Assert.Equal(new[] { "100", "102" }, Names(ui.Tree.Nodes[1]));
+                Assert.Equal(new[] { "101" }, Names(ui.Tree.Nodes[2].Nodes[2]));
             }
         }
     }

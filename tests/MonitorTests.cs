@@ -109,8 +109,7 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                ui.Click("配置读取所有配置ToolStripMenuItem");
-                ui.WaitIdle();
+                ui.ReadAll();
                 ListView nLights = Ui.Get<ListView>(ui.Get<dev_test>("mformDevTest"), "lv_Light");
                 Assert.Equal(new[] { "0 - 00", "1 2 00", "2 - 04" },
                     nLights.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));

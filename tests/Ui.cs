@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FalconDemo.knx;
+using FalconDemo.subform;
 using FalconDemo.ViewModel;
 using Xunit;
 
@@ -157,6 +158,27 @@ namespace KnxDali.Tests
             ConnectKnx();
             Click("btn_DaliConnect");
             WaitFor(() => Get<ToolStripLabel>("tsl_BusInfo").Text != "- / -");
+        }
+
+        public dev_config Config { get { return Get<dev_config>("mformDevConfig"); } }
+
+        public TreeView Tree { get { return Get<TreeView>(Config, "tv_ConfigList"); } }
+
+        public DataGridView Grid { get { return Get<DataGridView>(Config, "dgv_paraList"); } }
+
+        public void ReadAll()
+        {
+            Click("配置读取所有配置ToolStripMenuItem");
+            WaitIdle();
+        }
+
+        /// <summary>edits the value of a grid row as a user does, through its editing control</summary>
+        public void Edit(int pRow, Action<Control> pEdit)
+        {
+            Grid.CurrentCell = Grid.Rows[pRow].Cells[2];
+            Grid.BeginEdit(true);
+            pEdit(Grid.EditingControl);
+            Grid.EndEdit();
         }
 
         /// <summary>waits until the gateway has no request waiting and the last one is done</summary>
