@@ -53,7 +53,9 @@ namespace KnxDali.Tests
             using (Ui ui = new Ui())
             {
                 ui.ConnectDali();
-                dev_monitor nMonitor = ShowMonitor(ui);
+                ui.Click("删除设备地址ToolStripMenuItem");     // DALI menu: leads to the Monitor tab
+                Assert.Equal(2, ui.Get<TabControl>("tabControl1").SelectedIndex);
+                dev_monitor nMonitor = ui.Get<dev_monitor>("mformDevMonitor");
                 Ui.Get<ComboBox>(nMonitor, "cb_RemoveAddr").SelectedIndex = 3;
                 ui.AnswerMessage(DialogResult.No);
                 Ui.Get<Button>(nMonitor, "button3").PerformClick();

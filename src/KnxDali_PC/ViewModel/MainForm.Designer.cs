@@ -240,6 +240,7 @@ namespace FalconDemo.ViewModel
             // 
             this.删除设备地址ToolStripMenuItem.Name = "删除设备地址ToolStripMenuItem";
             resources.ApplyResources(this.删除设备地址ToolStripMenuItem, "删除设备地址ToolStripMenuItem");
+            this.删除设备地址ToolStripMenuItem.Click += new System.EventHandler(this.保存配置ToolStripMenuItem_Click);
             // 
             // 终止操作ToolStripMenuItem
             // 
