@@ -233,7 +233,7 @@ namespace FalconDemo.ViewModel
         private delegate void invoke_monitor(byte[] pdata);
         public void monitor_list_append(byte[] pdata)
         {
-            if (this.InvokeRequired)
+            if (mformDevMonitor.InvokeRequired)
             {
                 invoke_monitor d = new invoke_monitor(monitor_list_append); // invoke itself
                 this.Invoke(d, new object[] { pdata });
@@ -243,7 +243,7 @@ namespace FalconDemo.ViewModel
         private delegate void invoke_monitor_log(string pdata);
         public void lbDaliAppendStatus(string pdata)
         {
-            if (this.InvokeRequired)
+            if (mformDevMonitor.InvokeRequired)
             {
                 invoke_monitor_log d = new invoke_monitor_log(lbDaliAppendStatus); // invoke itself
                 this.Invoke(d, new object[] { pdata });
