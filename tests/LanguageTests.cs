@@ -57,6 +57,7 @@ namespace KnxDali.Tests
             Assert.Contains(nTexts, t => t.StartsWith("Wartende Befehle"));
             nForm.Invoke((MethodInvoker)nForm.Close);
             nProgram.Join();
+            Ui.Unsubscribe();
             MultiLanguage.SetDefaultLanguage("zh-CN");
         }
 

@@ -188,15 +188,21 @@ namespace KnxDali.Tests
             Pump(1100);
         }
 
+        /// <summary>a closed MainForm no longer hears the bus (the program has only one)</summary>
+        public static void Unsubscribe()
+        {
+            foreach (string nEvent in new[] { "On_Broadcast", "On_PropResult" })
+            {
+                typeof(knxbus).GetField(nEvent, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
+        }
+
         public void Dispose()
         {
             if (dalibus.DaliBusState) WaitIdle();
             dalibus.dali_disconnect();
             knxbus.knx_Disconnect();
-            foreach (string nEvent in new[] { "On_Broadcast", "On_PropResult" })
-            {
-                typeof(knxbus).GetField(nEvent, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            }
+            Unsubscribe();
             mAnswerTimer.Dispose();
             Form.Close();
             Form.Dispose();
