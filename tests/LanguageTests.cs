@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -39,6 +40,18 @@ namespace KnxDali.Tests
             }
         }
 
+        /// <summary>a language click, read only once tm_Routinue has ticked after it: the tick puts the channel's text back on the Channel menu</summary>
+        static void ClickLanguage(Ui ui, string pItem)
+        {
+            ui.Click(pItem);
+            bool nTicked = false;
+            EventHandler nTick = (s, e) => nTicked = true;
+            System.Windows.Forms.Timer nTimer = ui.Get<System.Windows.Forms.Timer>("tm_Routinue");
+            nTimer.Tick += nTick;
+            Ui.WaitFor(() => nTicked);
+            nTimer.Tick -= nTick;
+        }
+
         [Fact]
         public void StartOpensTheMainWindowInTheSavedLanguage()
         {
@@ -72,7 +85,7 @@ namespace KnxDali.Tests
                 dev_test nTest = ui.Get<dev_test>("mformDevTest");
                 string[] nChinese = Texts(ui.Form).ToArray();
 
-                ui.Click("英语ToolStripMenuItem");
+                ClickLanguage(ui, "英语ToolStripMenuItem");
                 List<string> nTexts = Texts(ui.Form).ToList();
                 foreach (string t in new[] { "Config", "Apply device configuration", "Read all configurations", "Terminate", "Language", "Channel 1",
                     "Scan gateway", "Device", "Test", "Monitor", "Store to device", "Read from device", "Clear", "Send 1" })
@@ -90,11 +103,11 @@ namespace KnxDali.Tests
                 ui.Click("扫描网关ToolStripMenuItem");
                 Assert.Equal(new[] { "Please connect KNX first" }, ui.Messages);
 
-                ui.Click("germanToolStripMenuItem");
+                ClickLanguage(ui, "germanToolStripMenuItem");
                 Assert.Contains("Sprache", Texts(ui.Form));
                 Assert.Equal("de-DE", new FalconDemo.Properties.Settings().DefaultLanguage);
 
-                ui.Click("中文简体ToolStripMenuItem");
+                ClickLanguage(ui, "中文简体ToolStripMenuItem");
                 Assert.Equal(nChinese, Texts(ui.Form).ToArray());
                 Assert.Equal("zh-CN", new FalconDemo.Properties.Settings().DefaultLanguage);
             }
