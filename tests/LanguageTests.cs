@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -44,12 +43,7 @@ namespace KnxDali.Tests
         static void ClickLanguage(Ui ui, string pItem)
         {
             ui.Click(pItem);
-            bool nTicked = false;
-            EventHandler nTick = (s, e) => nTicked = true;
-            System.Windows.Forms.Timer nTimer = ui.Get<System.Windows.Forms.Timer>("tm_Routinue");
-            nTimer.Tick += nTick;
-            Ui.WaitFor(() => nTicked);
-            nTimer.Tick -= nTick;
+            ui.WaitTick();
         }
 
         [Fact]

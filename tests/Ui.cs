@@ -181,11 +181,23 @@ namespace KnxDali.Tests
             Grid.EndEdit();
         }
 
-        /// <summary>waits until the gateway has no request waiting and the last one is done</summary>
+        /// <summary>waits until the gateway thread has done every request (it takes Idle, which sends nothing, only after them), then for tm_Routinue to show them</summary>
         public void WaitIdle()
         {
+            dalibus.dali_cmd_request(FalconDemo.devRes.DaliCmdType.Idle, null);
             WaitFor(() => dalibus.WaitCmdNum == 0);
-            Pump(1100);
+            WaitTick();
+        }
+
+        /// <summary>waits for the next tick of tm_Routinue, which brings the gateway's results and the language onto the form</summary>
+        public void WaitTick()
+        {
+            bool nTicked = false;
+            EventHandler nTick = (s, e) => nTicked = true;
+            System.Windows.Forms.Timer nTimer = Get<System.Windows.Forms.Timer>("tm_Routinue");
+            nTimer.Tick += nTick;
+            WaitFor(() => nTicked);
+            nTimer.Tick -= nTick;
         }
 
         /// <summary>a closed MainForm no longer hears the bus (the program has only one)</summary>
