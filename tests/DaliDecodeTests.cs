@@ -19,6 +19,7 @@ namespace KnxDali.Tests
         [InlineData(0x03E1, true, 1, "query application Ext. command.1)")]
         [InlineData(0x0390, true, 1, "QUERY STATUS")]
         [InlineData(0x8305, false, 1, "RECALL MAX LEVEL")]
+        [InlineData(0xFF05, false, 0xFF, "RECALL MAX LEVEL")]
         [InlineData(0x0309, true, 1, "NOT DEFINE")]
         public void GetCmdDescDecodesEachKindOfFrame(int pFrame, bool pShortAddr, int pAddr, string pDesc)
         {

@@ -48,6 +48,21 @@ namespace KnxDali.Tests
         }
 
         [Fact]
+        public void DaliConnectWithoutGatewaySaysInputError()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectKnx(false);
+                ui.AnswerMessage();
+                ui.Click("btn_DaliConnect");
+                ui.AnswerMessage();
+                Ui.Call(ui.Form, "ToolStripButton1_Click_3", null, System.EventArgs.Empty);
+                Assert.Equal(new[] { "输入错误", "输入错误" }, ui.Messages);
+                Assert.False(dalibus.DaliBusState);
+            }
+        }
+
+        [Fact]
         public void DaliMenuBeforeDaliConnectAsksToConnectDali()
         {
             using (Ui ui = new Ui())

@@ -880,7 +880,15 @@ namespace FalconDemo.ViewModel
             }
             else
             {
-                dalibus.mDaliGwPhysAddr = Knx.Bus.Common.IndividualAddress.Parse(cb_DevList.Text);
+                try
+                {
+                    dalibus.mDaliGwPhysAddr = Knx.Bus.Common.IndividualAddress.Parse(cb_DevList.Text);
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show(devlang.GetLangDesc("message_Input_Error"));
+                    return;
+                }
                 if (!dalibus.dali_connect())
                 {
                     MessageBox.Show(devlang.GetLangDesc("plsconnectknx"));
@@ -913,7 +921,15 @@ namespace FalconDemo.ViewModel
             }
             else
             {
-                dalibus.mDaliGwPhysAddr = Knx.Bus.Common.IndividualAddress.Parse(cb_DevList.Text);
+                try
+                {
+                    dalibus.mDaliGwPhysAddr = Knx.Bus.Common.IndividualAddress.Parse(cb_DevList.Text);
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show(devlang.GetLangDesc("message_Input_Error"));
+                    return;
+                }
                 if (!dalibus.dali_connect())
                 {
                     MessageBox.Show(devlang.GetLangDesc("plsconnectknx"));

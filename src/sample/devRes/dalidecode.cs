@@ -60,7 +60,12 @@ namespace FalconDemo.devRes
                 return mDaliCmd;
             }
 
-            if ((pdata & 0x8000) > 0)
+            if ((pdata & 0xFE00) == 0xFE00)
+            {
+                mDaliCmd.nIsShortAddr = false;
+                mDaliCmd.nAddr = 0xFF;
+            }
+            else if ((pdata & 0x8000) > 0)
             {
                 mDaliCmd.nIsShortAddr = false;
                 mDaliCmd.nAddr = pdata/512 & 0xF;
