@@ -523,7 +523,7 @@ namespace FalconDemo.ViewModel
 
                     nDecodeResult = devlang.GetLangDesc("cmd_assignaddr") + pValue.ToString();
                     break;
-                case 0xF2:
+                case (byte)DaliCmdType.GetOpStatus:
                     nDecodeResult = dali_decode_opf(pValue);
                     break;
 
@@ -538,48 +538,48 @@ namespace FalconDemo.ViewModel
             string nResult;
 
 
-            switch (pValue)
+            switch ((OPFinishCode)pValue)
             {
-                case 0x01:
+                case OPFinishCode.OPF_ASS_Finished:
                     nResult = devlang.GetLangDesc("opf_assginaddr");
                     break;
-                case 0x02:
+                case OPFinishCode.OPF_ASS_QueryFast:
                     nResult = devlang.GetLangDesc("opf_queryfast");
                     break;
-                case 0x03:
+                case OPFinishCode.OPF_CHGG_Add_Finised:
                     nResult = devlang.GetLangDesc("opf_groupadd");
                     break;
-                case 0x04:
+                case OPFinishCode.OPF_CHGG_Remove_Finished:
                     nResult = devlang.GetLangDesc("opf_groupremove");
                     break;
-                case 0x05:
+                case OPFinishCode.OPF_QUERY_ONE_Finised:
                     nResult = devlang.GetLangDesc("opf_querydevice");
                     break;
-                case 0x06:
+                case OPFinishCode.OPF_QUERY_MANY_Finished:
                     nResult = devlang.GetLangDesc("opf_querymany");
                     break;
-                case 0x07:
+                case OPFinishCode.OPF_SEND_CMD:
                     nResult = devlang.GetLangDesc("opf_onecmd");
                     break;
-                case 0x08:
+                case OPFinishCode.OPF_QUERY_ONE_STEP:
                     nResult = devlang.GetLangDesc("opf_querystep");
                     break;
-                case 0x09:
+                case OPFinishCode.OPF_STORE_CHA_Finished:
                     nResult = devlang.GetLangDesc("opf_changeaddrsucc");
                     break;
-                case 0x0A:
+                case OPFinishCode.OPF_STORE_CHA_Failure:
                     nResult = devlang.GetLangDesc("opf_changeaddrfail");
                     break;
-                case 0x0B:
+                case OPFinishCode.OPF_STORE_DEV_CFG_Finished:
                     nResult = devlang.GetLangDesc("opf_storedevcfg");
                     break;
-                case 0x0C:
+                case OPFinishCode.OPF_STORE_GRP_CFG_Finished:
                     nResult = devlang.GetLangDesc("opf_storegroupcfg");
                     break;
-                case 0x0D:
+                case OPFinishCode.OPF_STORE_SCENE_Finished:
                     nResult = devlang.GetLangDesc("opf_storescene");
                     break;
-                case 0x0E:
+                case OPFinishCode.OPF_TC_Finished:
                     nResult = devlang.GetLangDesc("opf_tccontrol");
                     break;
 

@@ -28,10 +28,10 @@ namespace FalconDemo.devRes
 
                 pOnceCmd.nWaitCnt = 0;
 
-                pOnceCmd.nPDT = (PropertyDataType)16;
+                pOnceCmd.nPDT = PropertyDataType.VariableLength;
 
                 pOnceCmd.nRawCmd = new List<byte>();
-                if (pReq.nCmd < (DaliCmdType)248)
+                if (pReq.nCmd < DaliCmdType.Local_BusDev)
                 {
                     pOnceCmd.nPropId = PID_REQ_STATUS[nDaliChn];
                     pOnceCmd.nRawCmd.Add((byte)pReq.nCmd);
@@ -123,21 +123,21 @@ namespace FalconDemo.devRes
                     case DaliCmdType.Local_OpResult:
                         pOnceCmd.nRawCmd = null;
 
-                        pOnceCmd.nPDT = (PropertyDataType)25;
+                        pOnceCmd.nPDT = PropertyDataType.Generic09;
                         pOnceCmd.nPropId = PID_OP_STATUS[nDaliChn];
                         break;
 
                     case DaliCmdType.Local_BusInfo:
                         pOnceCmd.nRawCmd = null;
 
-                        pOnceCmd.nPDT = (PropertyDataType)25;
+                        pOnceCmd.nPDT = PropertyDataType.Generic09;
                         pOnceCmd.nPropId = PID_BUS_STATUS[nDaliChn];
                         break;
 
                     case DaliCmdType.Local_BusDev:
                         pOnceCmd.nRawCmd = null;
 
-                        pOnceCmd.nPDT = (PropertyDataType)17;
+                        pOnceCmd.nPDT = PropertyDataType.Generic01;
                         pOnceCmd.nPropId = PID_DEVS_STATUS[nDaliChn];
                         pOnceCmd.nEleStartIndex = (byte)(pReq.nPara[0] + 1);
                         pOnceCmd.nEleCnt = (byte)(pReq.nPara[1]);
@@ -152,7 +152,7 @@ namespace FalconDemo.devRes
                             return false;
                         }
 
-                        pOnceCmd.nPDT = (PropertyDataType)17;
+                        pOnceCmd.nPDT = PropertyDataType.Generic01;
                         pOnceCmd.nPropId = pReq.nPara[0] + 1 + (64 * nDaliChn);
                         pOnceCmd.nEleStartIndex = (byte)(pReq.nPara[1] + 1);
                         pOnceCmd.nEleCnt = (byte)(pReq.nPara[2]);

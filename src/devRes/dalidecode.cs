@@ -11,7 +11,7 @@ namespace FalconDemo.devRes
         {
             mDaliCmd = new DaliCmdDesc();
             UInt16 lCmd;
-            lCmd = (UInt16)((UInt16)(pdata & 0xF000));
+            lCmd = (UInt16)(pdata & 0xF000);
             if (lCmd == 0xA000 || lCmd == 0xB000)
             {
                 mDaliCmd.nCmdType = DaliTelegramType.ADDR_CMD;

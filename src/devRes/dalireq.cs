@@ -170,7 +170,7 @@ namespace FalconDemo.devRes
             }
             else if(pAType == 2)
             {
-                lData = new byte[4] { (byte)255, (byte)(16+pSceneNo), 0, 1 };  
+                lData = new byte[4] { 255, (byte)(16+pSceneNo), 0, 1 };  
             }
             else
             {

@@ -11,7 +11,7 @@ namespace FalconDemo.knx
     static class dalibus
     {
         const byte DALI_OBJECT_INDEX = 0;
-        const byte OP_FINISHED = 0xF2;
+        const byte OP_FINISHED = (byte)DaliCmdType.GetOpStatus;
 
         public static IndividualAddress mDaliGwPhysAddr;
         static bool mDaliBusState = false;
