@@ -57,47 +57,47 @@ namespace FalconDemo.subform
 
             if (mParaTypeId >= 0 && mParaTypeId <= 63)  //设备配置
             {
-                dgv_paraList.Rows[0].Cells[1].Value = devRes.devlang.GetLangDesc("caddr");
-                dgv_paraList.Rows[1].Cells[1].Value = devRes.devlang.GetLangDesc("cdesc");
-                dgv_paraList.Rows[2].Cells[1].Value = devRes.devlang.GetLangDesc("cdevicetype");
-                dgv_paraList.Rows[3].Cells[1].Value = devRes.devlang.GetLangDesc("cgroup");
-                dgv_paraList.Rows[4].Cells[1].Value = devRes.devlang.GetLangDesc("cfadetime");
-                dgv_paraList.Rows[5].Cells[1].Value = devRes.devlang.GetLangDesc("cfaderate");
-                dgv_paraList.Rows[6].Cells[1].Value = devRes.devlang.GetLangDesc("cmaxlevel");
-                dgv_paraList.Rows[7].Cells[1].Value = devRes.devlang.GetLangDesc("cminlevel");
-                dgv_paraList.Rows[8].Cells[1].Value = devRes.devlang.GetLangDesc("cpoweronlevel");
-                dgv_paraList.Rows[9].Cells[1].Value = devRes.devlang.GetLangDesc("csystemfailurelevel");
-                dgv_paraList.Rows[10].Cells[1].Value = devRes.devlang.GetLangDesc("cphysminlevel");
+                dgv_paraList.Rows[DeviceRowsIndex.Addr].Cells[1].Value = devRes.devlang.GetLangDesc("caddr");
+                dgv_paraList.Rows[DeviceRowsIndex.Desc].Cells[1].Value = devRes.devlang.GetLangDesc("cdesc");
+                dgv_paraList.Rows[DeviceRowsIndex.DevType].Cells[1].Value = devRes.devlang.GetLangDesc("cdevicetype");
+                dgv_paraList.Rows[DeviceRowsIndex.Group].Cells[1].Value = devRes.devlang.GetLangDesc("cgroup");
+                dgv_paraList.Rows[DeviceRowsIndex.FadeTime].Cells[1].Value = devRes.devlang.GetLangDesc("cfadetime");
+                dgv_paraList.Rows[DeviceRowsIndex.FadeRate].Cells[1].Value = devRes.devlang.GetLangDesc("cfaderate");
+                dgv_paraList.Rows[DeviceRowsIndex.MaxLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cmaxlevel");
+                dgv_paraList.Rows[DeviceRowsIndex.MinLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cminlevel");
+                dgv_paraList.Rows[DeviceRowsIndex.PowerOnLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cpoweronlevel");
+                dgv_paraList.Rows[DeviceRowsIndex.FailureLevel].Cells[1].Value = devRes.devlang.GetLangDesc("csystemfailurelevel");
+                dgv_paraList.Rows[DeviceRowsIndex.PhysMinLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cphysminlevel");
                 for (int i = 0; i < 16; i++)
                 {
-                    dgv_paraList.Rows[11 + i].Cells[1].Value = devRes.devlang.GetLangDesc("cscene");
+                    dgv_paraList.Rows[DeviceRowsIndex.SceneLevel + i].Cells[1].Value = devRes.devlang.GetLangDesc("cscene");
                 }
-                dgv_paraList.Rows[27].Cells[1].Value = devRes.devlang.GetLangDesc("ctestlevel");
-                dgv_paraList.Rows[28].Cells[1].Value = devRes.devlang.GetLangDesc("crecallscene");
-                dgv_paraList.Rows[29].Cells[1].Value = devRes.devlang.GetLangDesc("ctesttemp");
+                dgv_paraList.Rows[DeviceRowsIndex.TestLevel].Cells[1].Value = devRes.devlang.GetLangDesc("ctestlevel");
+                dgv_paraList.Rows[DeviceRowsIndex.GoToScene].Cells[1].Value = devRes.devlang.GetLangDesc("crecallscene");
+                dgv_paraList.Rows[DeviceRowsIndex.TestTC].Cells[1].Value = devRes.devlang.GetLangDesc("ctesttemp");
                 //update command
-                dgv_paraList.Rows[27].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
-                dgv_paraList.Rows[28].Cells[3].Value = devRes.devlang.GetLangDesc("cgoto");
-                dgv_paraList.Rows[29].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
+                dgv_paraList.Rows[DeviceRowsIndex.TestLevel].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
+                dgv_paraList.Rows[DeviceRowsIndex.GoToScene].Cells[3].Value = devRes.devlang.GetLangDesc("cgoto");
+                dgv_paraList.Rows[DeviceRowsIndex.TestTC].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
             }
             else if (mParaTypeId >= 100 && mParaTypeId <= 116)  //组配置
             {
-                dgv_paraList.Rows[0].Cells[1].Value = devRes.devlang.GetLangDesc("cgroup");
-                dgv_paraList.Rows[1].Cells[1].Value = devRes.devlang.GetLangDesc("cdesc");
-                dgv_paraList.Rows[2].Cells[1].Value = devRes.devlang.GetLangDesc("cfadetime");
-                dgv_paraList.Rows[3].Cells[1].Value = devRes.devlang.GetLangDesc("cfaderate");
-                dgv_paraList.Rows[4].Cells[1].Value = devRes.devlang.GetLangDesc("cmaxlevel");
-                dgv_paraList.Rows[5].Cells[1].Value = devRes.devlang.GetLangDesc("cminlevel");
-                dgv_paraList.Rows[6].Cells[1].Value = devRes.devlang.GetLangDesc("cpoweronlevel");
-                dgv_paraList.Rows[7].Cells[1].Value = devRes.devlang.GetLangDesc("csystemfailurelevel");
-                dgv_paraList.Rows[8].Cells[1].Value = devRes.devlang.GetLangDesc("ctestlevel");
-                dgv_paraList.Rows[9].Cells[1].Value = devRes.devlang.GetLangDesc("crecallscene");
-                dgv_paraList.Rows[10].Cells[1].Value = devRes.devlang.GetLangDesc("ctesttemp");
+                dgv_paraList.Rows[GroupRowsIndex.Addr].Cells[1].Value = devRes.devlang.GetLangDesc("cgroup");
+                dgv_paraList.Rows[GroupRowsIndex.Desc].Cells[1].Value = devRes.devlang.GetLangDesc("cdesc");
+                dgv_paraList.Rows[GroupRowsIndex.FadeTime].Cells[1].Value = devRes.devlang.GetLangDesc("cfadetime");
+                dgv_paraList.Rows[GroupRowsIndex.FadeRate].Cells[1].Value = devRes.devlang.GetLangDesc("cfaderate");
+                dgv_paraList.Rows[GroupRowsIndex.MaxLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cmaxlevel");
+                dgv_paraList.Rows[GroupRowsIndex.MinLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cminlevel");
+                dgv_paraList.Rows[GroupRowsIndex.PowerOnLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cpoweronlevel");
+                dgv_paraList.Rows[GroupRowsIndex.FailureLevel].Cells[1].Value = devRes.devlang.GetLangDesc("csystemfailurelevel");
+                dgv_paraList.Rows[GroupRowsIndex.TestLevel].Cells[1].Value = devRes.devlang.GetLangDesc("ctestlevel");
+                dgv_paraList.Rows[GroupRowsIndex.GoToScene].Cells[1].Value = devRes.devlang.GetLangDesc("crecallscene");
+                dgv_paraList.Rows[GroupRowsIndex.TestTC].Cells[1].Value = devRes.devlang.GetLangDesc("ctesttemp");
 
                 //update command
-                dgv_paraList.Rows[8].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
-                dgv_paraList.Rows[9].Cells[3].Value = devRes.devlang.GetLangDesc("cgoto");
-                dgv_paraList.Rows[10].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
+                dgv_paraList.Rows[GroupRowsIndex.TestLevel].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
+                dgv_paraList.Rows[GroupRowsIndex.GoToScene].Cells[3].Value = devRes.devlang.GetLangDesc("cgoto");
+                dgv_paraList.Rows[GroupRowsIndex.TestTC].Cells[3].Value = devRes.devlang.GetLangDesc("csend");
             }
         }
 
@@ -179,17 +179,17 @@ namespace FalconDemo.subform
 
             switch(pEventRow)
             {
-                case 8: //test level
+                case GroupRowsIndex.TestLevel: //test level
                     if(devRes.dalidev.mDaliGroupConfig[pAddr].nTestLevel > 254)
                     {
                         return;
                     }
                     devRes.dalireq.bus_arc_control((byte)iAddr,(byte)pAddr,(byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nTestLevel));
                     break;
-                case 9: //场景
+                case GroupRowsIndex.GoToScene: //场景
                     devRes.dalireq.bus_recall_scene((byte)iAddr,(byte)pAddr,(byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nGotoScene));
                     break;
-                case 10: //温度控制
+                case GroupRowsIndex.TestTC: //温度控制
                     if (devRes.dalidev.mDaliGroupConfig[pAddr].nTC < 1)
                     {
                         return;
@@ -205,17 +205,17 @@ namespace FalconDemo.subform
         {
             switch(pEventRow)
             {
-                case 27:  //测试值
+                case DeviceRowsIndex.TestLevel:  //测试值
                     if(devRes.dalidev.mDaliDevConfig[pAddr].nTestLevel > 254)
                     {
                         return;
                     }
                     devRes.dalireq.bus_arc_control(0, (byte)pAddr, (byte)(devRes.dalidev.mDaliDevConfig[pAddr].nTestLevel));
                     break;
-                case 28:  //场景
+                case DeviceRowsIndex.GoToScene:  //场景
                     devRes.dalireq.bus_recall_scene(0, (byte)pAddr, (byte)(devRes.dalidev.mDaliDevConfig[pAddr].nGotoScene));
                     break;
-                case 29:  //温度控制
+                case DeviceRowsIndex.TestTC:  //温度控制
                     if (devRes.dalidev.mDaliDevConfig[pAddr].nTC < 1)
                     {
                         return;
@@ -233,27 +233,27 @@ namespace FalconDemo.subform
 
             //组播
             this.tv_ConfigList.Nodes.Add(devRes.devlang.GetLangDesc("cmulti") + " " + devRes.dalidev.mDaliGroupConfig[16].nDesc);
-            this.tv_ConfigList.Nodes[0].ImageIndex = 1;
-            this.tv_ConfigList.Nodes[0].SelectedImageIndex = 1;
+            this.tv_ConfigList.Nodes[0].ImageIndex = IconIdx.Multicast;
+            this.tv_ConfigList.Nodes[0].SelectedImageIndex = IconIdx.Multicast;
             this.tv_ConfigList.Nodes[0].Name = "0";
 
             //设备
             this.tv_ConfigList.Nodes.Add(devRes.devlang.GetLangDesc("cdevice"));
-            this.tv_ConfigList.Nodes[1].ImageIndex = 17;
-            this.tv_ConfigList.Nodes[1].SelectedImageIndex = 17;
+            this.tv_ConfigList.Nodes[1].ImageIndex = IconIdx.Light;
+            this.tv_ConfigList.Nodes[1].SelectedImageIndex = IconIdx.Light;
             this.tv_ConfigList.Nodes[1].Name = "1";
 
             //组配置
             this.tv_ConfigList.Nodes.Add(devRes.devlang.GetLangDesc("cgroup")); 
-            this.tv_ConfigList.Nodes[2].ImageIndex = 18;
-            this.tv_ConfigList.Nodes[2].SelectedImageIndex = 18;
+            this.tv_ConfigList.Nodes[2].ImageIndex = IconIdx.Member;
+            this.tv_ConfigList.Nodes[2].SelectedImageIndex = IconIdx.Member;
             this.tv_ConfigList.Nodes[2].Name = "2";
             for(int i = 0; i < 16; i++)
             {
                 this.tv_ConfigList.Nodes[2].Nodes.Add("[G"+i.ToString() + "] " + devRes.dalidev.mDaliGroupConfig[i].nDesc);
                 this.tv_ConfigList.Nodes[2].Nodes[i].Name = (i + 200).ToString();
-                this.tv_ConfigList.Nodes[2].Nodes[i].ImageIndex = 5;
-                this.tv_ConfigList.Nodes[2].Nodes[i].SelectedImageIndex = 5;
+                this.tv_ConfigList.Nodes[2].Nodes[i].ImageIndex = IconIdx.Group;
+                this.tv_ConfigList.Nodes[2].Nodes[i].SelectedImageIndex = IconIdx.Group;
             }
         }
 
@@ -485,15 +485,15 @@ namespace FalconDemo.subform
 
             if (pDevConfig.nDeviceTye >= 1 && pDevConfig.nDeviceTye <= 6)
             {
-                imgId = pDevConfig.nDeviceTye - 1 + 7;
+                imgId = pDevConfig.nDeviceTye - 1 + IconIdx.DT1;
             }
             else if(pDevConfig.nDeviceTye==8 || pDevConfig.nDeviceTye == 0xFF)
             {
-                imgId = 13;
+                imgId = IconIdx.DT8;
             }
             else 
             {
-                imgId = 7;
+                imgId = IconIdx.DT1;
             }
 
             node.ImageIndex = imgId;
@@ -698,37 +698,37 @@ namespace FalconDemo.subform
            
             switch (pRowsId)
             {
-                case 1: //description
+                case GroupRowsIndex.Desc: //description
                     //同步，列表区
                     devRes.dalidev.mDaliGroupConfig[pAddr].nDesc = pText;
                     //同步，树菜单
                     update_node_group_desc(pAddr, pText);
                     break;
-                case 3: //fade rate
+                case GroupRowsIndex.FadeRate: //fade rate
                     devRes.dalidev.mDaliGroupConfig[pAddr].nFadeRate = pValue;
                     break;
-                case 2: //fade time
+                case GroupRowsIndex.FadeTime: //fade time
                     devRes.dalidev.mDaliGroupConfig[pAddr].nFadeTime = pValue;
                     break;
-                case 5:   //min level
+                case GroupRowsIndex.MinLevel:   //min level
                     devRes.dalidev.mDaliGroupConfig[pAddr].nMinLevel = pValue;
                     break;
-                case 4:  //max level
+                case GroupRowsIndex.MaxLevel:  //max level
                     devRes.dalidev.mDaliGroupConfig[pAddr].nMaxLevel = pValue;
                     break;
-                case 6:  //power on level
+                case GroupRowsIndex.PowerOnLevel:  //power on level
                     devRes.dalidev.mDaliGroupConfig[pAddr].nPowerOnLevel = pValue;
                     break;
-                case 7: //system failure level
+                case GroupRowsIndex.FailureLevel: //system failure level
                     devRes.dalidev.mDaliGroupConfig[pAddr].nSystemFailureLevel = pValue;
                     break;
-                case 8: //test level
+                case GroupRowsIndex.TestLevel: //test level
                     devRes.dalidev.mDaliGroupConfig[pAddr].nTestLevel = pValue;
                     break;
-                case 9: //test scene
+                case GroupRowsIndex.GoToScene: //test scene
                     devRes.dalidev.mDaliGroupConfig[pAddr].nGotoScene = pValue;
                     break;
-                case 10: //test temperature
+                case GroupRowsIndex.TestTC: //test temperature
                     try
                     {
                         scValue = int.Parse(pText);
@@ -749,46 +749,46 @@ namespace FalconDemo.subform
         //参数4:文本
         private void update_device_config_from_dgv(int pAddr,int pRowsId, int pValue,string pText)
         {
-            if (pRowsId >= 11 && pRowsId <= 26)  //存储动态亮度
+            if (pRowsId >= DeviceRowsIndex.SceneLevel && pRowsId < DeviceRowsIndex.TestLevel)  //存储动态亮度
             {
-                devRes.dalidev.mDaliDevConfig[pAddr].nSceneLevel[(pRowsId - 11)] = pValue;
+                devRes.dalidev.mDaliDevConfig[pAddr].nSceneLevel[(pRowsId - DeviceRowsIndex.SceneLevel)] = pValue;
                 return;
             }
 
             int scValue=0;
             switch (pRowsId)
             {
-                case 1: //description
+                case DeviceRowsIndex.Desc: //description
                     //同步，列表区
                     devRes.dalidev.mDaliDevConfig[pAddr].nDevDesc = pText;
                     //同步，树菜单
                     update_node_device_desc(pAddr, pText);
                     break;
-                case 5: //fade rate
+                case DeviceRowsIndex.FadeRate: //fade rate
                     devRes.dalidev.mDaliDevConfig[pAddr].nFadeRate = pValue;
                     break;
-                case 4: //fade time
+                case DeviceRowsIndex.FadeTime: //fade time
                     devRes.dalidev.mDaliDevConfig[pAddr].nFadeTime = pValue;
                     break;
-                case 7:   //min level
+                case DeviceRowsIndex.MinLevel:   //min level
                     devRes.dalidev.mDaliDevConfig[pAddr].nMinLevel = pValue;
                     break;
-                case 6:  //max level
+                case DeviceRowsIndex.MaxLevel:  //max level
                     devRes.dalidev.mDaliDevConfig[pAddr].nMaxLevel = pValue;
                     break;
-                case 8:  //power on level
+                case DeviceRowsIndex.PowerOnLevel:  //power on level
                     devRes.dalidev.mDaliDevConfig[pAddr].nPowerOnLevel = pValue;
                     break;
-                case 9: //system failure level
+                case DeviceRowsIndex.FailureLevel: //system failure level
                     devRes.dalidev.mDaliDevConfig[pAddr].nSystemFailureLevel = pValue;
                     break;
-                case 27: //test level
+                case DeviceRowsIndex.TestLevel: //test level
                     devRes.dalidev.mDaliDevConfig[pAddr].nTestLevel = pValue;
                     break;
-                case 28: //test scene
+                case DeviceRowsIndex.GoToScene: //test scene
                     devRes.dalidev.mDaliDevConfig[pAddr].nGotoScene= pValue;
                     break;
-                case 29: //test temperature
+                case DeviceRowsIndex.TestTC: //test temperature
                     try
                     {
                         scValue = int.Parse(pText);
@@ -818,91 +818,91 @@ namespace FalconDemo.subform
             int iAddr = mParaTypeId;
 
             //地址
-            dgv_paraList.Rows[0].Cells[2].Value = iAddr.ToString();  
+            dgv_paraList.Rows[DeviceRowsIndex.Addr].Cells[2].Value = iAddr.ToString();  
             //描述
             if (devRes.dalidev.mDaliDevConfig[iAddr].nDevDesc == null)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nDevDesc = "";
             }
-            dgv_paraList.Rows[1].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nDevDesc;
+            dgv_paraList.Rows[DeviceRowsIndex.Desc].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nDevDesc;
             
             //fade rate
             if(devRes.dalidev.mDaliDevConfig[iAddr].nFadeRate >= 16)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nFadeRate = 16;
             }
-            dgv_paraList.Rows[5].Cells[2].Value = devRes.dalicomm.dicFadeRate[devRes.dalidev.mDaliDevConfig[iAddr].nFadeRate];
+            dgv_paraList.Rows[DeviceRowsIndex.FadeRate].Cells[2].Value = devRes.dalicomm.dicFadeRate[devRes.dalidev.mDaliDevConfig[iAddr].nFadeRate];
 
             //fade time
             if (devRes.dalidev.mDaliDevConfig[iAddr].nFadeTime >= 16)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nFadeTime = 16;
             }
-            dgv_paraList.Rows[4].Cells[2].Value = devRes.dalicomm.dicFadeTime[devRes.dalidev.mDaliDevConfig[iAddr].nFadeTime];
+            dgv_paraList.Rows[DeviceRowsIndex.FadeTime].Cells[2].Value = devRes.dalicomm.dicFadeTime[devRes.dalidev.mDaliDevConfig[iAddr].nFadeTime];
 
             //min level
             if (devRes.dalidev.mDaliDevConfig[iAddr].nMinLevel >= 256)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nMinLevel = 256;
             }
-            dgv_paraList.Rows[7].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nMinLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.MinLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nMinLevel];
 
             //max level
             if (devRes.dalidev.mDaliDevConfig[iAddr].nMaxLevel >= 256)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nMaxLevel = 256;
             }
-            dgv_paraList.Rows[6].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nMaxLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.MaxLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nMaxLevel];
             
             //power on
             if (devRes.dalidev.mDaliDevConfig[iAddr].nPowerOnLevel >= 256)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nPowerOnLevel = 256;
             }
-            dgv_paraList.Rows[8].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nPowerOnLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.PowerOnLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nPowerOnLevel];
 
             //system failure
             if (devRes.dalidev.mDaliDevConfig[iAddr].nSystemFailureLevel >= 256)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nSystemFailureLevel = 256;
             }
-            dgv_paraList.Rows[9].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nSystemFailureLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.FailureLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nSystemFailureLevel];
 
             //recall scene
             if (devRes.dalidev.mDaliDevConfig[iAddr].nGotoScene >= 16)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nGotoScene = 16;
             }
-            dgv_paraList.Rows[28].Cells[2].Value = devRes.dalicomm.dicScene[devRes.dalidev.mDaliDevConfig[iAddr].nGotoScene];
+            dgv_paraList.Rows[DeviceRowsIndex.GoToScene].Cells[2].Value = devRes.dalicomm.dicScene[devRes.dalidev.mDaliDevConfig[iAddr].nGotoScene];
 
             //test level
             if (devRes.dalidev.mDaliDevConfig[iAddr].nTestLevel > 254)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nTestLevel = 254;
             }
-            dgv_paraList.Rows[27].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nTestLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.TestLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nTestLevel];
 
             //physical min level
             if (devRes.dalidev.mDaliDevConfig[iAddr].nPhysMinLevel > 254)
             {
                 devRes.dalidev.mDaliDevConfig[iAddr].nPhysMinLevel = 254;
             }
-            dgv_paraList.Rows[10].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nPhysMinLevel];
+            dgv_paraList.Rows[DeviceRowsIndex.PhysMinLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nPhysMinLevel];
 
             //group
             if (devRes.dalidev.mDaliDevConfig[iAddr].nGroupNo > 15)
             {
-                dgv_paraList.Rows[3].Cells[2].Value = "NotJoin";
+                dgv_paraList.Rows[DeviceRowsIndex.Group].Cells[2].Value = "NotJoin";
             }
             else
             {
-                dgv_paraList.Rows[3].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nGroupNo;
+                dgv_paraList.Rows[DeviceRowsIndex.Group].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nGroupNo;
             }
 
             //type
-            dgv_paraList.Rows[2].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nDeviceTye;
+            dgv_paraList.Rows[DeviceRowsIndex.DevType].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nDeviceTye;
             //test temp
-            dgv_paraList.Rows[29].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nTC.ToString();
+            dgv_paraList.Rows[DeviceRowsIndex.TestTC].Cells[2].Value = devRes.dalidev.mDaliDevConfig[iAddr].nTC.ToString();
 
             for (int i = 0; i < 16; i++)
             {
@@ -911,7 +911,7 @@ namespace FalconDemo.subform
                     devRes.dalidev.mDaliDevConfig[iAddr].nSceneLevel[i] = 256;
                 }
 
-                dgv_paraList.Rows[11 + i].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nSceneLevel[i]];
+                dgv_paraList.Rows[DeviceRowsIndex.SceneLevel + i].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliDevConfig[iAddr].nSceneLevel[i]];
             }
         }
 
@@ -933,12 +933,12 @@ namespace FalconDemo.subform
             if(iAddr > 15)
             {
                 //组播
-                dgv_paraList.Rows[0].Cells[2].Value = 0xFF;
+                dgv_paraList.Rows[GroupRowsIndex.Addr].Cells[2].Value = 0xFF;
             }
             else
             {
                 //组0 - 组15
-                dgv_paraList.Rows[0].Cells[2].Value = iAddr.ToString();
+                dgv_paraList.Rows[GroupRowsIndex.Addr].Cells[2].Value = iAddr.ToString();
             }
             
             //描述
@@ -946,65 +946,65 @@ namespace FalconDemo.subform
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nDesc = "";
             }
-            dgv_paraList.Rows[1].Cells[2].Value = devRes.dalidev.mDaliGroupConfig[iAddr].nDesc;
+            dgv_paraList.Rows[GroupRowsIndex.Desc].Cells[2].Value = devRes.dalidev.mDaliGroupConfig[iAddr].nDesc;
 
             //fade rate
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nFadeRate >= 16)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nFadeRate = 16;
             }
-            dgv_paraList.Rows[3].Cells[2].Value = devRes.dalicomm.dicFadeRate[devRes.dalidev.mDaliGroupConfig[iAddr].nFadeRate];
+            dgv_paraList.Rows[GroupRowsIndex.FadeRate].Cells[2].Value = devRes.dalicomm.dicFadeRate[devRes.dalidev.mDaliGroupConfig[iAddr].nFadeRate];
 
             //fade time
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nFadeTime >= 16)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nFadeTime = 16;
             }
-            dgv_paraList.Rows[2].Cells[2].Value = devRes.dalicomm.dicFadeTime[devRes.dalidev.mDaliGroupConfig[iAddr].nFadeTime];
+            dgv_paraList.Rows[GroupRowsIndex.FadeTime].Cells[2].Value = devRes.dalicomm.dicFadeTime[devRes.dalidev.mDaliGroupConfig[iAddr].nFadeTime];
 
             //min level
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nMinLevel >= 256)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nMinLevel = 256;
             }
-            dgv_paraList.Rows[5].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nMinLevel];
+            dgv_paraList.Rows[GroupRowsIndex.MinLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nMinLevel];
 
             //max level
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nMaxLevel >= 256)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nMaxLevel = 256;
             }
-            dgv_paraList.Rows[4].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nMaxLevel];
+            dgv_paraList.Rows[GroupRowsIndex.MaxLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nMaxLevel];
 
             //power on
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nPowerOnLevel >= 256)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nPowerOnLevel = 256;
             }
-            dgv_paraList.Rows[6].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nPowerOnLevel];
+            dgv_paraList.Rows[GroupRowsIndex.PowerOnLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nPowerOnLevel];
 
             //system failure
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nSystemFailureLevel >= 256)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nSystemFailureLevel = 256;
             }
-            dgv_paraList.Rows[7].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nSystemFailureLevel];
+            dgv_paraList.Rows[GroupRowsIndex.FailureLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nSystemFailureLevel];
 
             //recall scene
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nGotoScene >= 15)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nGotoScene = 15;
             }
-            dgv_paraList.Rows[9].Cells[2].Value = devRes.dalicomm.dicScene[devRes.dalidev.mDaliGroupConfig[iAddr].nGotoScene];
+            dgv_paraList.Rows[GroupRowsIndex.GoToScene].Cells[2].Value = devRes.dalicomm.dicScene[devRes.dalidev.mDaliGroupConfig[iAddr].nGotoScene];
 
             //test level
             if (devRes.dalidev.mDaliGroupConfig[iAddr].nTestLevel > 254)
             {
                 devRes.dalidev.mDaliGroupConfig[iAddr].nTestLevel = 254;
             }
-            dgv_paraList.Rows[8].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nTestLevel];
+            dgv_paraList.Rows[GroupRowsIndex.TestLevel].Cells[2].Value = devRes.dalicomm.dicDT6CurveM[devRes.dalidev.mDaliGroupConfig[iAddr].nTestLevel];
 
-            dgv_paraList.Rows[10].Cells[2].Value = devRes.dalidev.mDaliGroupConfig[iAddr].nTC.ToString();
+            dgv_paraList.Rows[GroupRowsIndex.TestTC].Cells[2].Value = devRes.dalidev.mDaliGroupConfig[iAddr].nTC.ToString();
         }
 
         //存储组配置
@@ -1017,42 +1017,42 @@ namespace FalconDemo.subform
             //最小亮度
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nMinLevel <= 255)
             {
-                tmpData.Add(0x2b);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_MIN_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nMinLevel));
             }
 
             //最大亮度
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nMaxLevel <= 255)
             {
-                tmpData.Add(0x2a);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_MAX_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nMaxLevel));
             }
 
             //fade rate
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nFadeRate <= 15)
             {
-                tmpData.Add(0x2f);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_FADE_RATE);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nFadeRate));
             }
 
             //fade time
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nFadeTime <= 15)
             {
-                tmpData.Add(0x2e);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_FADE_TIME);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nFadeTime));
             }
 
             //上电亮度
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nPowerOnLevel <= 255)
             {
-                tmpData.Add(0x2d);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_POWER_ON_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nPowerOnLevel));
             }
 
             //失效亮度
             if (devRes.dalidev.mDaliGroupConfig[pAddr].nSystemFailureLevel <= 255)
             {
-                tmpData.Add(0x2c);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_SYS_FAILURE_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliGroupConfig[pAddr].nSystemFailureLevel));
             }
             
@@ -1086,7 +1086,7 @@ namespace FalconDemo.subform
             {
                 if(devRes.dalidev.mDaliDevConfig[pAddr].nSceneLevel[i] <= 255)
                 {
-                    tmpData.Add((byte)(0x40 + i));
+                    tmpData.Add((byte)(devRes.DALI_CList.STORE_DTR_AS_SCENE_B + i));
                     tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nSceneLevel[i]));
                 }
             }
@@ -1094,38 +1094,38 @@ namespace FalconDemo.subform
             //最小亮度
             if (devRes.dalidev.mDaliDevConfig[pAddr].nMinLevel <= 255)
             {
-                tmpData.Add(0x2b);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_MIN_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nMinLevel));
             }
             //最大亮度
             if (devRes.dalidev.mDaliDevConfig[pAddr].nMaxLevel <= 255)
             {
-                tmpData.Add(0x2a);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_MAX_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nMaxLevel));
             }
             //fade rate
             if (devRes.dalidev.mDaliDevConfig[pAddr].nFadeRate <= 15)
             {
-                tmpData.Add(0x2f);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_FADE_RATE);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nFadeRate));
             }
             //fade time
             if (devRes.dalidev.mDaliDevConfig[pAddr].nFadeTime <= 15)
             {
-                tmpData.Add(0x2e);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_FADE_TIME);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nFadeTime));
             }
             //上电亮度
             if (devRes.dalidev.mDaliDevConfig[pAddr].nPowerOnLevel <= 255)
             {
-                tmpData.Add(0x2d);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_POWER_ON_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nPowerOnLevel));
             }
 
             //失效亮度
             if (devRes.dalidev.mDaliDevConfig[pAddr].nSystemFailureLevel <= 255)
             {
-                tmpData.Add(0x2c);
+                tmpData.Add((byte)devRes.DALI_CList.STORE_DTR_AS_SYS_FAILURE_LEVEL);
                 tmpData.Add((byte)(devRes.dalidev.mDaliDevConfig[pAddr].nSystemFailureLevel));
             }
 
