@@ -82,7 +82,7 @@ namespace FalconDemo.ViewModel
             this.tsl_BusInfo,
             this.toolStripButton1});
             this.ts_Status.Name = "ts_Status";
-            this.ts_Status.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStrip1_ItemClicked);
+            this.ts_Status.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.Ts_Status_ItemClicked);
             // 
             // btn_KNXConnect
             // 
@@ -90,7 +90,7 @@ namespace FalconDemo.ViewModel
             resources.ApplyResources(this.btn_KNXConnect, "btn_KNXConnect");
             this.btn_KNXConnect.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.btn_KNXConnect.Name = "btn_KNXConnect";
-            this.btn_KNXConnect.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.btn_KNXConnect.Click += new System.EventHandler(this.Btn_KNXConnect_Click);
             // 
             // tsl_Ind
             // 
@@ -240,7 +240,7 @@ namespace FalconDemo.ViewModel
             // 
             this.删除设备地址ToolStripMenuItem.Name = "删除设备地址ToolStripMenuItem";
             resources.ApplyResources(this.删除设备地址ToolStripMenuItem, "删除设备地址ToolStripMenuItem");
-            this.删除设备地址ToolStripMenuItem.Click += new System.EventHandler(this.保存配置ToolStripMenuItem_Click);
+            this.删除设备地址ToolStripMenuItem.Click += new System.EventHandler(this.删除设备地址ToolStripMenuItem_Click);
             // 
             // 终止操作ToolStripMenuItem
             // 
@@ -323,7 +323,7 @@ namespace FalconDemo.ViewModel
             this.MainMenuStrip = this.menuStrip1;
             this.MaximizeBox = false;
             this.Name = "MainForm";
-            this.Load += new System.EventHandler(this.ScanDev_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.ts_Status.ResumeLayout(false);
             this.ts_Status.PerformLayout();
             this.tabControl1.ResumeLayout(false);

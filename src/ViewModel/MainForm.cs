@@ -58,17 +58,17 @@ namespace FalconDemo.ViewModel
         private IndividualAddress mCurrentGatewayAddr = 0xFFFF;
         private byte CurrentChn = 0;
 
-        public DEVICE_CONFIG[] mSavedDevConfig = new DEVICE_CONFIG[64];
+        public DEVICE_CONFIG[] mSavedDevConfig = new DEVICE_CONFIG[DALI_DEV_COUNT];
         public GROUP_CONFIG[] mSavedGrpConfig = new GROUP_CONFIG[16];
         public MainForm()
         {
             this.InitializeComponent();
         }
 
-        private void ScanDev_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             dalidev.InitConfig();
-            this.FormClosing += ScanDev_FormClosing;
+            this.FormClosing += MainForm_FormClosing;
             cb_DevList.TextChanged += cb_DevList_TextChanged;
             DEVICE_CONFIG_init();
             sub_form_init();
@@ -113,7 +113,7 @@ namespace FalconDemo.ViewModel
                 update_app_language("en-US");
             }
         }
-        private void ScanDev_FormClosing(object sender, FormClosingEventArgs e)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             knxbus.Dispose();
             dalibus.Dispose();
@@ -175,7 +175,7 @@ namespace FalconDemo.ViewModel
             return nResult;
         }
 
-        private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void Ts_Status_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
         }
@@ -196,7 +196,7 @@ namespace FalconDemo.ViewModel
         }
         public void form_dev_base_order_display()
         {
-            for (byte n = 0; n < 64; n++)
+            for (byte n = 0; n < DALI_DEV_COUNT; n++)
             {
                 dalidev.mDaliDevConfig[n].nUpdateFlag = true;
             }
@@ -204,7 +204,7 @@ namespace FalconDemo.ViewModel
 
         private void form_dev_base_update_list()
         {
-            for (byte n = 0; n < 64; n++)
+            for (byte n = 0; n < DALI_DEV_COUNT; n++)
             {
                 if (dalidev.mDaliDevConfig[n].nUpdateFlag == true)
                 {
@@ -267,7 +267,7 @@ namespace FalconDemo.ViewModel
             mformDevMonitor.add_to_dali_debug(pAddr,pBytes,pstring) ;
         }
 
-        private void 保存配置ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void 删除设备地址ToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
             sub_form_select(2);
@@ -327,7 +327,7 @@ namespace FalconDemo.ViewModel
         }
        
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void Btn_KNXConnect_Click(object sender, EventArgs e)
         {
             if (knxbus.KnxBusState == true)
             {
@@ -339,41 +339,41 @@ namespace FalconDemo.ViewModel
             }
         }
 
-        private int Prop_Resp_Read(byte[] arg1, PropReqData arg2)
+        private int Prop_Resp_Read(byte[] pData, PropReqData pPropReq)
         {
-            if (arg2.nPropId >= PID_DEV1_CONFIG && arg2.nPropId <= PID_DEV128_CONFIG)
+            if (pPropReq.nPropId >= PID_DEV1_CONFIG && pPropReq.nPropId <= PID_DEV128_CONFIG)
             {
-                if (((arg2.nPropId - PID_DEV1_CONFIG) / DALI_DEV_COUNT) != CurrentChn)
+                if (((pPropReq.nPropId - PID_DEV1_CONFIG) / DALI_DEV_COUNT) != CurrentChn)
                 {
                     return 0;
                 }
-                dali_dev_config_in((arg2.nPropId - PID_DEV1_CONFIG) % DALI_DEV_COUNT, arg1, arg2);
-                lbDaliDebugOut((byte)((arg2.nPropId - PID_DEV1_CONFIG) % DALI_DEV_COUNT), arg1,devlang.GetLangDesc("read_local_config"));
+                dali_dev_config_in((pPropReq.nPropId - PID_DEV1_CONFIG) % DALI_DEV_COUNT, pData, pPropReq);
+                lbDaliDebugOut((byte)((pPropReq.nPropId - PID_DEV1_CONFIG) % DALI_DEV_COUNT), pData,devlang.GetLangDesc("read_local_config"));
                 return 1;
             }
 
-            switch (arg2.nPropId)
+            switch (pPropReq.nPropId)
             {
                 case PID_DEVS1_STATUS:
                 case PID_DEVS2_STATUS:
-                    dali_byte_status_in((arg2.nPropId - PID_DEVS1_STATUS), arg1, arg2);
+                    dali_byte_status_in((pPropReq.nPropId - PID_DEVS1_STATUS), pData, pPropReq);
                     break;
                 case PID_OP1_STATUS:
                 case PID_OP2_STATUS:
-                    dali_op_status_resp(arg2.nPropId - PID_OP1_STATUS, arg1);
+                    dali_op_status_resp(pPropReq.nPropId - PID_OP1_STATUS, pData);
                     break;
                 case PID_BUS1_STATUS:
                 case PID_BUS2_STATUS:
-                    dali_dali_bus_info_resp(arg1);
+                    dali_bus_info_resp(pData);
                     break;
             }
 
             return 1;
                 
         }
-        private void Prop_Resp_Write(byte[] arg1, PropReqData arg2)
+        private void Prop_Resp_Write(byte[] pData, PropReqData pPropReq)
         {
-            lbDaliDebugOut(0xFF,arg1, devlang.GetLangDesc("send_cmd"));            
+            lbDaliDebugOut(0xFF,pData, devlang.GetLangDesc("send_cmd"));            
         }
 
 
@@ -460,7 +460,7 @@ namespace FalconDemo.ViewModel
             }
 
         }
-        private void dali_dali_bus_info_resp(byte[] pStatus)
+        private void dali_bus_info_resp(byte[] pStatus)
         {
             lbDaliDebugOut(0xFF, pStatus, devlang.GetLangDesc("dalibus_info"));
             float nValue = pStatus[1] * 256 + pStatus[0];
@@ -750,28 +750,28 @@ namespace FalconDemo.ViewModel
 
         private void KnxBus_EvenInit()
         {
-            knxbus.On_Broadcast += Dalibus_On_Broadcast;
-            knxbus.On_PropResult += Dalibus_On_PropResult;
+            knxbus.On_Broadcast += Knxbus_On_Broadcast;
+            knxbus.On_PropResult += Knxbus_On_PropResult;
         }
 
-        private int Dalibus_On_PropResult(byte[] arg1, PropReqData arg2)
+        private int Knxbus_On_PropResult(byte[] pData, PropReqData pPropReq)
         {
-            if (arg1 == null)
+            if (pData == null)
             {
                 return -1;
             }
-            if (arg2.nData == null)
+            if (pPropReq.nData == null)
             {
-                Prop_Resp_Read(arg1, arg2);
+                Prop_Resp_Read(pData, pPropReq);
             }
             else
             {
-                Prop_Resp_Write(arg1, arg2);
+                Prop_Resp_Write(pData, pPropReq);
             }
             return 0;
         }
 
-        private int Dalibus_On_Broadcast(GroupValueEventArgs arg)
+        private int Knxbus_On_Broadcast(GroupValueEventArgs arg)
         {
             mGatewayList.Add(arg.IndividualAddress);
             return 0;
