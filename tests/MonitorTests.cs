@@ -58,9 +58,9 @@ namespace KnxDali.Tests
                 dev_monitor nMonitor = ui.Get<dev_monitor>("mformDevMonitor");
                 Ui.Get<ComboBox>(nMonitor, "cb_RemoveAddr").SelectedIndex = 3;
                 ui.AnswerMessage(DialogResult.No);
-                Ui.Get<Button>(nMonitor, "button3").PerformClick();
+                Ui.Get<Button>(nMonitor, "btn_delDevAddr").PerformClick();
                 ui.AnswerMessage(DialogResult.Yes);
-                Ui.Get<Button>(nMonitor, "button3").PerformClick();
+                Ui.Get<Button>(nMonitor, "btn_delDevAddr").PerformClick();
                 ui.WaitIdle();
                 Assert.Equal(new[] { "确定删除该设备地址？", "确定删除该设备地址？" }, ui.Messages);
                 string[] nSent = ui.Printed.Split('\n').Where(l => l.Contains("property 205")).ToArray();

@@ -229,7 +229,7 @@ namespace FalconDemo.subform
             this.btn_FromSpecDevice.TabIndex = 111;
             this.btn_FromSpecDevice.Text = "读取指定设备";
             this.btn_FromSpecDevice.UseVisualStyleBackColor = true;
-            this.btn_FromSpecDevice.Click += new System.EventHandler(this.Button1_Click);
+            this.btn_FromSpecDevice.Click += new System.EventHandler(this.Btn_FromSpecDevice_Click);
             // 
             // tb_ReadDev
             // 
@@ -260,7 +260,7 @@ namespace FalconDemo.subform
             this.btn_StoreDevice.TabIndex = 108;
             this.btn_StoreDevice.Text = "保存到设备";
             this.btn_StoreDevice.UseVisualStyleBackColor = true;
-            this.btn_StoreDevice.Click += new System.EventHandler(this.Button4_Click);
+            this.btn_StoreDevice.Click += new System.EventHandler(this.Btn_StoreDevice_Click);
             // 
             // DevChnSerNub
             // 

@@ -1147,7 +1147,7 @@ namespace FalconDemo.subform
         }
 
         //保存设备，严格限制地址
-        private void Button4_Click(object sender, EventArgs e)
+        private void Btn_StoreDevice_Click(object sender, EventArgs e)
         {
             if (mParaTypeId >= 0 && mParaTypeId <= 63)
             {
@@ -1159,7 +1159,7 @@ namespace FalconDemo.subform
             }
         }
 
-        private void Button1_Click(object sender, EventArgs e)
+        private void Btn_FromSpecDevice_Click(object sender, EventArgs e)
         {
             try
             {

@@ -12,7 +12,7 @@ namespace FalconDemo.subform
 	/// </summary>
 	public class dev_monitor : System.Windows.Forms.Form
 	{
-		#region CC
+		#region Controls
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button btn_SendCmd;
 		private System.Windows.Forms.TextBox tb_cmd1;
@@ -27,7 +27,7 @@ namespace FalconDemo.subform
 		private System.Windows.Forms.Button btn_SendCmd2;
 		private System.Windows.Forms.TextBox tb_cmd2;
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Button button3;
+		private System.Windows.Forms.Button btn_delDevAddr;
 		private System.Windows.Forms.Button btn_SendCmd3;
 		private System.Windows.Forms.TextBox tb_cmd3;
 		private System.Windows.Forms.ComboBox cb_RemoveAddr;
@@ -35,7 +35,7 @@ namespace FalconDemo.subform
 		bool mScrollList = true;
 		private int mDaliStatusListCnt = 0;
 
-		#region ConScExD
+		#region Init
 		public dev_monitor(ViewModel.MainForm pForm)
 		{
 			InitializeComponent();
@@ -91,8 +91,8 @@ namespace FalconDemo.subform
 			devRes.dalireq.bus_one_cmd(nTmpValues);
 		}
 
-		#region ADSD
-		private void button2_Click(object sender, System.EventArgs e)
+		#region Output
+		private void Btn_SendCmd_Click(object sender, System.EventArgs e)
 		{		
 			send_dali_cmd(tb_cmd1.Text);
 		}
@@ -202,12 +202,12 @@ namespace FalconDemo.subform
 
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void Btn_Clear_Click(object sender, System.EventArgs e)
 		{
 			lv_DebugOut.Items.Clear();
 			mListIndex = 0;
 		}
-		#region PB
+		#region Language
 
 		/// <summary>
 		/// 更新菜单语言
@@ -226,7 +226,7 @@ namespace FalconDemo.subform
 			btn_SendCmd2.Text = FalconDemo.devRes.devlang.GetLangDesc("msendcmd") + FalconDemo.devRes.devlang.GetLangDesc("space") + "2";
 			btn_SendCmd3.Text = FalconDemo.devRes.devlang.GetLangDesc("msendcmd") + FalconDemo.devRes.devlang.GetLangDesc("space") + "3";
 			label1.Text = FalconDemo.devRes.devlang.GetLangDesc("monitor_message1");
-			button3.Text = FalconDemo.devRes.devlang.GetLangDesc("btn_delDevAddr");
+			btn_delDevAddr.Text = FalconDemo.devRes.devlang.GetLangDesc("btn_delDevAddr");
 			
 			btn_Clear.Text = FalconDemo.devRes.devlang.GetLangDesc("mclear");
 			btn_StopScroll.Text = FalconDemo.devRes.devlang.GetLangDesc("mscrollss");
@@ -235,10 +235,10 @@ namespace FalconDemo.subform
 			lv_DebugOut.Columns[3].Text = FalconDemo.devRes.devlang.GetLangDesc("maddr");
 			lv_DebugOut.Columns[4].Text = FalconDemo.devRes.devlang.GetLangDesc("mmsg");
 			lv_DebugOut.Columns[5].Text = FalconDemo.devRes.devlang.GetLangDesc("mraw");
-			button1_Click(null,null);			
+			Btn_Clear_Click(null,null);			
 		}
 
-		#endregion PB
+		#endregion Language
 
 
 		private void GroupBox1_Enter(object sender, System.EventArgs e)
@@ -261,22 +261,22 @@ namespace FalconDemo.subform
 		
 		}
 
-		private void Button3_Click(object sender, System.EventArgs e)
+		private void Btn_StopScroll_Click(object sender, System.EventArgs e)
 		{
 			mScrollList = ! mScrollList;
 		}
 
-		private void Button1_Click_1(object sender, System.EventArgs e)
+		private void Btn_SendCmd2_Click(object sender, System.EventArgs e)
 		{
 			send_dali_cmd(tb_cmd2.Text);
 		}
 
-		private void Button2_Click_1(object sender, System.EventArgs e)
+		private void Btn_SendCmd3_Click(object sender, System.EventArgs e)
 		{
 			send_dali_cmd(tb_cmd3.Text);
 		}
 
-		private void Button3_Click_1(object sender, System.EventArgs e)
+		private void Btn_delDevAddr_Click(object sender, System.EventArgs e)
 		{
 			string message=FalconDemo.devRes.devlang.GetLangDesc("monitor_message2");//消息内容,
             string caption=FalconDemo.devRes.devlang.GetLangDesc("monitor_message3");//消息标题
@@ -309,7 +309,7 @@ namespace FalconDemo.subform
 			this.iml_Height = new System.Windows.Forms.ImageList(this.components);
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.cb_RemoveAddr = new System.Windows.Forms.ComboBox();
-			this.button3 = new System.Windows.Forms.Button();
+			this.btn_delDevAddr = new System.Windows.Forms.Button();
 			this.btn_SendCmd3 = new System.Windows.Forms.Button();
 			this.tb_cmd3 = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
@@ -328,7 +328,7 @@ namespace FalconDemo.subform
 			this.btn_SendCmd.TabIndex = 23;
 			this.btn_SendCmd.Text = "发送1";
 			this.btn_SendCmd.UseVisualStyleBackColor = true;
-			this.btn_SendCmd.Click += new System.EventHandler(this.button2_Click);
+			this.btn_SendCmd.Click += new System.EventHandler(this.Btn_SendCmd_Click);
 			// 
 			// tb_cmd1
 			// 
@@ -348,7 +348,7 @@ namespace FalconDemo.subform
 			this.btn_Clear.TabIndex = 18;
 			this.btn_Clear.Text = "清除";
 			this.btn_Clear.UseVisualStyleBackColor = true;
-			this.btn_Clear.Click += new System.EventHandler(this.button1_Click);
+			this.btn_Clear.Click += new System.EventHandler(this.Btn_Clear_Click);
 			// 
 			// lb_DaliStatus
 			// 
@@ -381,7 +381,7 @@ namespace FalconDemo.subform
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.cb_RemoveAddr);
-			this.groupBox1.Controls.Add(this.button3);
+			this.groupBox1.Controls.Add(this.btn_delDevAddr);
 			this.groupBox1.Controls.Add(this.btn_SendCmd3);
 			this.groupBox1.Controls.Add(this.tb_cmd3);
 			this.groupBox1.Controls.Add(this.label1);
@@ -409,16 +409,16 @@ namespace FalconDemo.subform
 			this.cb_RemoveAddr.Size = new System.Drawing.Size(65, 20);
 			this.cb_RemoveAddr.TabIndex = 32;
 			// 
-			// button3
+			// btn_delDevAddr
 			// 
-			this.button3.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-			this.button3.Location = new System.Drawing.Point(300, 41);
-			this.button3.Name = "button3";
-			this.button3.Size = new System.Drawing.Size(144, 24);
-			this.button3.TabIndex = 31;
-			this.button3.Text = "删除设备地址";
-			this.button3.UseVisualStyleBackColor = true;
-			this.button3.Click += new System.EventHandler(this.Button3_Click_1);
+			this.btn_delDevAddr.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.btn_delDevAddr.Location = new System.Drawing.Point(300, 41);
+			this.btn_delDevAddr.Name = "btn_delDevAddr";
+			this.btn_delDevAddr.Size = new System.Drawing.Size(144, 24);
+			this.btn_delDevAddr.TabIndex = 31;
+			this.btn_delDevAddr.Text = "删除设备地址";
+			this.btn_delDevAddr.UseVisualStyleBackColor = true;
+			this.btn_delDevAddr.Click += new System.EventHandler(this.Btn_delDevAddr_Click);
 			// 
 			// btn_SendCmd3
 			// 
@@ -429,7 +429,7 @@ namespace FalconDemo.subform
 			this.btn_SendCmd3.TabIndex = 29;
 			this.btn_SendCmd3.Text = "发送3";
 			this.btn_SendCmd3.UseVisualStyleBackColor = true;
-			this.btn_SendCmd3.Click += new System.EventHandler(this.Button2_Click_1);
+			this.btn_SendCmd3.Click += new System.EventHandler(this.Btn_SendCmd3_Click);
 			// 
 			// tb_cmd3
 			// 
@@ -456,7 +456,7 @@ namespace FalconDemo.subform
 			this.btn_SendCmd2.TabIndex = 26;
 			this.btn_SendCmd2.Text = "发送2";
 			this.btn_SendCmd2.UseVisualStyleBackColor = true;
-			this.btn_SendCmd2.Click += new System.EventHandler(this.Button1_Click_1);
+			this.btn_SendCmd2.Click += new System.EventHandler(this.Btn_SendCmd2_Click);
 			// 
 			// tb_cmd2
 			// 
@@ -475,7 +475,7 @@ namespace FalconDemo.subform
 			this.btn_StopScroll.TabIndex = 24;
 			this.btn_StopScroll.Text = "停止滚动";
 			this.btn_StopScroll.UseVisualStyleBackColor = true;
-			this.btn_StopScroll.Click += new System.EventHandler(this.Button3_Click);
+			this.btn_StopScroll.Click += new System.EventHandler(this.Btn_StopScroll_Click);
 			// 
 			// dev_monitor
 			// 
