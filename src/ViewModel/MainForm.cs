@@ -704,7 +704,7 @@ namespace FalconDemo.ViewModel
                 return;
             }
             string pFileName = dlgO.FileName;
-            bool pResult= mSaveConfig.dali_read_config(pFileName,ref dalidev.TwoChannelConfig);
+            mSaveConfig.dali_read_config(pFileName,ref dalidev.TwoChannelConfig);
         }
         private void 初始化总线ToolStripMenuItem_Click(object sender, EventArgs e)
         {

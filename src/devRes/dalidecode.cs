@@ -278,7 +278,7 @@ namespace FalconDemo.devRes
                 {
                     if ((pDev.nGroup0_7 & mc8BitMask[i]) > 0)
                     {
-                        pDev.nGroupNo = (ushort) i;
+                        pDev.nGroupNo = i;
                         return;
                     }
                 }
@@ -290,7 +290,7 @@ namespace FalconDemo.devRes
                 {
                     if ((pDev.nGroup8_15 & mc8BitMask[i]) > 0)
                     {
-                        pDev.nGroupNo = (ushort) i + 8;
+                        pDev.nGroupNo = i + 8;
                         return;
                     }
                 }
@@ -390,7 +390,7 @@ namespace FalconDemo.devRes
                     int lgrpinx = get_groupNo_by_query(pData);
                     if (lgrpinx < 8)
                     {
-                        pDevice.nGroupNo = get_groupNo_by_query(pData);
+                        pDevice.nGroupNo = lgrpinx;
                     }
                     break;
                 case DALI_CList.QUERY_GROUP_8_15:
@@ -398,7 +398,7 @@ namespace FalconDemo.devRes
                     int lgrpinx2 = get_groupNo_by_query(pData);
                     if (lgrpinx2 < 8)
                     {
-                        pDevice.nGroupNo = (UInt16)(get_groupNo_by_query(pData) + 8);
+                        pDevice.nGroupNo = lgrpinx2 + 8;
                     }
                     break;
                 case DALI_CList.QUERY_DEVICE_TYPE:

@@ -83,9 +83,7 @@ namespace FalconDemo.subform
 			}
 			catch
 			{
-				string str;
-				str = devRes.devlang.GetLangDesc("message_Input_Error");
-				MessageBox.Show(str);
+				MessageBox.Show(devRes.devlang.GetLangDesc("message_Input_Error"));
 				return;
 			}
 			devRes.dalireq.bus_one_cmd(nTmpValues);
