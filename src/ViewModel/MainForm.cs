@@ -874,26 +874,7 @@ namespace FalconDemo.ViewModel
 
         private void ToolStripButton1_Click_3(object sender, EventArgs e)
         {
-            if (dalibus.DaliBusState)
-            {
-                dalibus.dali_disconnect();
-            }
-            else
-            {
-                try
-                {
-                    dalibus.mDaliGwPhysAddr = Knx.Bus.Common.IndividualAddress.Parse(cb_DevList.Text);
-                }
-                catch (FormatException)
-                {
-                    MessageBox.Show(devlang.GetLangDesc("message_Input_Error"));
-                    return;
-                }
-                if (!dalibus.dali_connect())
-                {
-                    MessageBox.Show(devlang.GetLangDesc("plsconnectknx"));
-                }
-            }
+            Btn_DaliConnect_Click(sender, e);
         }
 
         private void Tsm_Channel2_Click(object sender, EventArgs e)
