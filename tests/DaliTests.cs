@@ -92,6 +92,24 @@ namespace KnxDali.Tests
                 string[] nValues = nGrid.Rows.Cast<DataGridViewRow>().Select(r => System.Convert.ToString(r.Cells[2].Value)).ToArray();
                 Assert.Equal(new[] { "0", "", "6", "NotJoin", "2.0s", "45 Steps/s", "100%", "0.991%", "100%", "100%", "0.991%", "100%", "3.206%", "MASK" },
                     nValues.Take(14));
+                ui.Config.update_form_language();
+                Assert.Equal("场景3", nGrid.Rows[14].Cells[1].Value);
+            }
+        }
+
+        [Fact]
+        public void DevicesReadOneByOneStandInAddressOrder()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.ConnectDali();
+                foreach (string nAddr in new[] { "2", "0" })
+                {
+                    Ui.Get<TextBox>(ui.Config, "tb_ReadDev").Text = nAddr;
+                    Ui.Get<Button>(ui.Config, "btn_FromSpecDevice").PerformClick();
+                    ui.WaitIdle();
+                }
+                Assert.Equal(new[] { "100", "102" }, Names(ui.Tree.Nodes[1]));
             }
         }
 
@@ -218,6 +236,11 @@ namespace KnxDali.Tests
                 Ui.Get<Button>(nConfig, "btn_StoreDevice").PerformClick();
                 ui.WaitIdle();
                 Assert.Contains("1.1.10 property 205: 04 82 2B 01 2A FE 2F 01 2E 00", ui.Printed);
+
+                nTree.SelectedNode = nTree.Nodes[0];
+                ui.Edit(1, c => c.Text = "all");
+                Assert.Equal("组播 all", nTree.Nodes[0].Text);
+                ui.Edit(1, c => c.Text = "");
 
                 Ui.Get<ToolStripMenuItem>(nConfig, "tsm_realign").PerformClick();
                 Ui.Pump(500);

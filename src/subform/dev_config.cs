@@ -70,7 +70,7 @@ namespace FalconDemo.subform
                 dgv_paraList.Rows[DeviceRowsIndex.PhysMinLevel].Cells[1].Value = devRes.devlang.GetLangDesc("cphysminlevel");
                 for (int i = 0; i < 16; i++)
                 {
-                    dgv_paraList.Rows[DeviceRowsIndex.SceneLevel + i].Cells[1].Value = devRes.devlang.GetLangDesc("cscene");
+                    dgv_paraList.Rows[DeviceRowsIndex.SceneLevel + i].Cells[1].Value = devRes.devlang.GetLangDesc("cscene") + i.ToString();
                 }
                 dgv_paraList.Rows[DeviceRowsIndex.TestLevel].Cells[1].Value = devRes.devlang.GetLangDesc("ctestlevel");
                 dgv_paraList.Rows[DeviceRowsIndex.GoToScene].Cells[1].Value = devRes.devlang.GetLangDesc("crecallscene");
@@ -506,8 +506,7 @@ namespace FalconDemo.subform
         public bool TreeNodeFindChild(TreeNode pTreeNode,int piName,ref int pPos)
         {
             string strName = piName.ToString();
-            piName = -1;
-            pPos = -1;  //未找到且无子节点时为负
+            pPos = -1;  //未找到且无更小的节点时为负
 
             for (int i = 0; i < pTreeNode.Nodes.Count; i++)
             {
@@ -519,8 +518,8 @@ namespace FalconDemo.subform
                 }
                 else
                 {
-                    //获取返回时最小的位置
-                    if (piName < int.Parse(pTreeNode.Nodes[i].Name))
+                    //获取名称比其小的最后位置
+                    if (int.Parse(pTreeNode.Nodes[i].Name) < piName)
                     {
                         pPos = i;
                     }
@@ -573,9 +572,9 @@ namespace FalconDemo.subform
                 //设备中插入，判断其在线且未加入组
                 if (pDevConfig.nDevStatus < 0xF0 && pDevConfig.nGroupNo > 15)
                 {
-                    if (iPos < 0)  //树中无该节点
+                    if (iPos < 0)  //树中无更小的节点
                     {
-                        tv_ConfigList.Nodes[1].Nodes.Add(mTreeNode);
+                        tv_ConfigList.Nodes[1].Nodes.Insert(0, mTreeNode);
                     }
                     else //树中有该节点
                     {
@@ -616,9 +615,9 @@ namespace FalconDemo.subform
                         //在组中插入,判断其在线
                         if (pDevConfig.nDevStatus < 0xF0)
                         {
-                            if (iPos < 0)  //树中无该节点
+                            if (iPos < 0)  //树中无更小的节点
                             {
-                                tv_ConfigList.Nodes[2].Nodes[i].Nodes.Add(mTreeNode);
+                                tv_ConfigList.Nodes[2].Nodes[i].Nodes.Insert(0, mTreeNode);
                             }
                             else //树中有该节点
                             {
@@ -640,7 +639,7 @@ namespace FalconDemo.subform
 
             if(pGroupNo == 16)
             {
-                tv_ConfigList.Nodes[0].Text = "Multicast " + pText;
+                tv_ConfigList.Nodes[0].Text = devRes.devlang.GetLangDesc("cmulti") + " " + pText;
             }
             else
             {
