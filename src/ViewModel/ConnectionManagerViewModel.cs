@@ -484,7 +484,7 @@ namespace FalconDemo.ViewModel
             }
             finally
             {
-                System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+                System.Windows.Input.Mouse.OverrideCursor = null;
             }
         }
 

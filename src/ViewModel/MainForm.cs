@@ -686,25 +686,29 @@ namespace FalconDemo.ViewModel
         
         private void config_save()
         {
-            SaveFileDialog dlgS = new System.Windows.Forms.SaveFileDialog();
-            dlgS.Filter = "(*.json)|*.json";
-            if (dlgS.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-                return;
+            using (SaveFileDialog dlgS = new System.Windows.Forms.SaveFileDialog())
+            {
+                dlgS.Filter = "(*.json)|*.json";
+                if (dlgS.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
+                    return;
+                }
+                string FileName = dlgS.FileName;
+                mSaveConfig.dali_save_config(FileName, dalidev.TwoChannelConfig);
             }
-            string FileName = dlgS.FileName;
-            mSaveConfig.dali_save_config(FileName, dalidev.TwoChannelConfig);
         }
         
         private void config_read()
         {
-            OpenFileDialog dlgO = new OpenFileDialog();
-            dlgO.Filter = "*.json|*.json";
-            if (dlgO.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            using (OpenFileDialog dlgO = new OpenFileDialog())
             {
-                return;
+                dlgO.Filter = "*.json|*.json";
+                if (dlgO.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return;
+                }
+                string pFileName = dlgO.FileName;
+                mSaveConfig.dali_read_config(pFileName,ref dalidev.TwoChannelConfig);
             }
-            string pFileName = dlgO.FileName;
-            mSaveConfig.dali_read_config(pFileName,ref dalidev.TwoChannelConfig);
         }
         private void 初始化总线ToolStripMenuItem_Click(object sender, EventArgs e)
         {
