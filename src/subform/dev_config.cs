@@ -572,14 +572,7 @@ namespace FalconDemo.subform
                 //设备中插入，判断其在线且未加入组
                 if (pDevConfig.nDevStatus < 0xF0 && pDevConfig.nGroupNo > 15)
                 {
-                    if (iPos < 0)  //树中无更小的节点
-                    {
-                        tv_ConfigList.Nodes[1].Nodes.Insert(0, mTreeNode);
-                    }
-                    else //树中有该节点
-                    {
-                        tv_ConfigList.Nodes[1].Nodes.Insert((iPos + 1), mTreeNode);
-                    }
+                    tv_ConfigList.Nodes[1].Nodes.Insert((iPos + 1), mTreeNode);  //插入到比其小的最后节点之后(无则为首)
                 }
             }
 
@@ -615,14 +608,7 @@ namespace FalconDemo.subform
                         //在组中插入,判断其在线
                         if (pDevConfig.nDevStatus < 0xF0)
                         {
-                            if (iPos < 0)  //树中无更小的节点
-                            {
-                                tv_ConfigList.Nodes[2].Nodes[i].Nodes.Insert(0, mTreeNode);
-                            }
-                            else //树中有该节点
-                            {
-                                tv_ConfigList.Nodes[2].Nodes[i].Nodes.Insert((iPos + 1), mTreeNode);
-                            }
+                            tv_ConfigList.Nodes[2].Nodes[i].Nodes.Insert((iPos + 1), mTreeNode);  //插入到比其小的最后节点之后(无则为首)
                         }
                     }
                 }
